@@ -1,0 +1,8 @@
+internal interface ICursor
+{
+  bool MoveNext();
+
+  object Current();
+
+  void Reset();
+}

@@ -1,0 +1,4 @@
+internal interface ICursorSource
+{
+  ICursor GetCursor();
+}

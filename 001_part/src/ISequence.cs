@@ -1,0 +1,7 @@
+internal interface ISequence<T> : ICursorSource
+{
+  /// <summary>
+  /// This generic method sits beside the non-generic GetCursor inherited from ICursorSource.
+  /// </summary>
+  ITypedCursor<T> GetEnumerator();
+}

@@ -1,0 +1,5 @@
+internal struct Bounds2
+{
+    public int Start;
+    public int End;
+}

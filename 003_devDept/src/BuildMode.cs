@@ -1,0 +1,6 @@
+internal enum BuildMode
+{
+    None = 0,
+    Runtime = 1,
+    Debug = 2,
+}

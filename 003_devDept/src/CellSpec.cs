@@ -1,0 +1,8 @@
+internal struct CellSpec
+{
+    public int RowIndex;
+    public int ColumnIndex;
+    public double Weight;
+    public double Scale;
+    public int Order;
+}

@@ -1,0 +1,4 @@
+internal interface IBuilderSource
+{
+    SequenceBuilder GetBuilder();
+}

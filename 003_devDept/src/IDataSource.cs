@@ -1,0 +1,6 @@
+internal interface IDataSource
+{
+    int GetLength();
+    byte[] GetBytes();
+    long GetPosition();
+}

@@ -1,0 +1,4 @@
+internal interface IEntityEnumerable<T> : IIterable
+{
+    IEnumeratorOf<T> GetEnumerator();
+}

@@ -1,0 +1,6 @@
+internal interface IEnumeratorBase
+{
+    bool MoveNext();
+    object GetCurrent();
+    void Reset();
+}

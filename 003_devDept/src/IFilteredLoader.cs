@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+internal interface IFilteredLoader
+{
+    IModelDocument Load(IList<Element> elements, ImportSettings settings);
+}

@@ -1,0 +1,4 @@
+internal interface IIdentified
+{
+    int GetId();
+}

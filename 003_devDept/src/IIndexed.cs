@@ -1,0 +1,6 @@
+internal interface IIndexed
+{
+    int GetFirstIndex();
+    int GetSecondIndex();
+    int GetThirdIndex();
+}

@@ -1,0 +1,5 @@
+internal interface IIndexedGroup : IIndexed
+{
+    Element GetEntity(int index);
+    IScaledCollection GetCollection(int index);
+}

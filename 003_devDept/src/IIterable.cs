@@ -1,0 +1,4 @@
+internal interface IIterable
+{
+    IEnumeratorBase GetIterator();
+}

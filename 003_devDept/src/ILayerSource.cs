@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+
+internal interface ILayerSource
+{
+    Layer[] GetLayerArray();
+    ICollection<Sheet> GetSheets();
+    IEnumerable<IIndexed> GetIndices();
+}

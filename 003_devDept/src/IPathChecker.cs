@@ -1,0 +1,4 @@
+internal interface IPathChecker
+{
+    bool Exists(string path);
+}

@@ -1,0 +1,9 @@
+using System;
+
+internal interface IRecordInfo
+{
+    DateTime GetTimestamp();
+    Owner GetOwner();
+    string GetTitle();
+    string GetDescription();
+}

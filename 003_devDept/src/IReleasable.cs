@@ -1,0 +1,4 @@
+internal interface IReleasable
+{
+    void Release();
+}

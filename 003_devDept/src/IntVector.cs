@@ -1,0 +1,6 @@
+internal struct IntVector
+{
+    public int X;
+    public int Y;
+    public int Z;
+}

@@ -1,0 +1,5 @@
+internal struct ItemPair
+{
+    public Header First;
+    public Body Second;
+}

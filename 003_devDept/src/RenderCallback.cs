@@ -1,0 +1,1 @@
+internal delegate void RenderCallback(devDept.Graphics.RenderContextBase renderContext, devDept.Graphics.VBOParams vboParams);

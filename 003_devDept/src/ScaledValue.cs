@@ -1,0 +1,5 @@
+internal struct ScaledValue
+{
+    internal double Amount;
+    internal int Index;
+}

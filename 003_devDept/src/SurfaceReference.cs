@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+
+internal sealed class SurfaceReference : ReferenceBase
+{
+	internal string Label;
+	private int targetId = -1;
+
+	internal SurfaceReference(ReaderContext reader, Dictionary<int, NodeBase> nodes, ref int index, bool deferred) : base(reader, nodes, ref index, deferred)
+	{
+		pnp = reader.qlx(0, 0);
+		Label = reader.qlv(0);
+		targetId = reader.qly(0, 0);
+	}
+
+	/// <summary>
+	/// An unresolved id leaves pno unchanged; a target of another type sets it to null.
+	/// </summary>
+	internal override void ApplyState(Dictionary<int, NodeBase> nodes, bool deferred)
+	{
+		NodeBase target = NodeBase.hoz(targetId, nodes);
+		if (target != null)
+		{
+			pno = target as ReferenceAnchor;
+		}
+	}
+}

@@ -1,0 +1,5 @@
+internal struct ViewSize
+{
+    public int Columns;
+    public int Rows;
+}

@@ -1,0 +1,7 @@
+namespace devDept.Eyeshot
+{
+    internal interface IDataEx
+    {
+        string XRefName { get; }
+    }
+}

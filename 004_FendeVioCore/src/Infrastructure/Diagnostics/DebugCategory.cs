@@ -1,0 +1,18 @@
+namespace FendeVio.Core.Infrastructure.Diagnostics;
+
+public enum DebugCategory
+{
+    /// <summary>
+    /// Used to filter debug output by area; adding a value widens the filter set.
+    /// </summary>
+    PanelSelection,
+    DrawingBehaviors,
+    CadViewport,
+    Editor,
+    CoverPage,
+    FramingSystems,
+    Reports,
+    Utils,
+    Metalogic,
+    Debug
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Produces an untyped enumerator.
+/// </summary>
+internal interface IIterable
+{
+	IEnumeratorBase CreateEnumerator();
+}

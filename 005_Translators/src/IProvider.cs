@@ -1,0 +1,7 @@
+/// <summary>
+/// Returns the source object.
+/// </summary>
+internal interface IProvider
+{
+	jy GetSource();
+}
