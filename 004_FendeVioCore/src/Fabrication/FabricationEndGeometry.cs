@@ -2,13 +2,6 @@ using devDept.Geometry;
 
 namespace FendeVio.Core.Fabrication;
 
-/// <summary>How an end of a stick is cut for fabrication.</summary>
-public enum FabricationEndKind
-{
-    Square = 0,
-    RakedMitre = 1
-}
-
 /// <summary>Fabrication end treatment — square or a mitre at an angle.</summary>
 public sealed class FabricationEndCut
 {

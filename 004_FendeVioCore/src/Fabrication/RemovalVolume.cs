@@ -29,3 +29,16 @@ public sealed record SlotSweepRemoval(
 /// </summary>
 public sealed record HalfSpaceRemoval(Point3D Point, Vector3D OutwardNormal, double Span)
     : RemovalVolume;
+
+/// <summary>The material one fabrication step takes away.</summary>
+public abstract record RemovalVolume;
+
+/// <summary>No material removed: an index step, a square end, or a feature with no size.</summary>
+public sealed record EmptyRemoval : RemovalVolume
+{
+    public static EmptyRemoval Instance { get; } = new();
+
+    private EmptyRemoval()
+    {
+    }
+}

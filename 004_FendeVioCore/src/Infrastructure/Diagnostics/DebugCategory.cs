@@ -14,5 +14,13 @@ public enum DebugCategory
     Reports,
     Utils,
     Metalogic,
-    Debug
+    Debug,
+    AllErrors,
+    ConditionsAndAlerts,
+    NovaTable,
+    ExcelTable,
+    PartCalculation,
+    ProcessPart,
+    SaveParts,
+    Settings
 }
