@@ -74,13 +74,13 @@ public class CutListItem
 	public MetaReceptor MetaReceptor { get; set; }
 
 	[JsonIgnore]
-	public bool IsAddedByUser => State == CutListItemState.Added;
+	public bool IsAddedByUser => State == CutListItemState.AddedByUser;
 
 	[JsonIgnore]
 	public bool IsModified => State == CutListItemState.Modified;
 
 	[JsonIgnore]
-	public bool IsExcluded => State == CutListItemState.Excluded;
+	public bool IsExcluded => State == CutListItemState.Removed;
 
 	public CutListItem(string partNumber, string elevationId, string label)
 	{

@@ -1,5 +1,3 @@
-using FendeVio.Core.Calculations;
-using FendeVio.Core.EntityDefaults;
 using FendeVio.Models;
 using FendeVio.Models.Assemblies;
 using FendeVio.Models.Json;
@@ -8,8 +6,6 @@ using MongoDB.Bson.Serialization;
 using MongoDB.Bson.Serialization.Options;
 using System;
 using System.Linq;
-using FendeVio.Models.Interfaces;
-using FendeVio.Models.Interfaces.ProcessingModels;
 using FendeVio.Core.Metadata;
 
 namespace FendeVio.Core.Processing;

@@ -1,5 +1,4 @@
 using FendeVio.Core.Processing.JobAlerts;
-using FendeVio.Models.SimpleTypes;
 using System;
 using System.Collections.Generic;
 

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Channels;
 using System.Threading.Tasks;
-using FendeVio.Core.Collections;
 using FendeVio.Models;
 using FendeVio.Core.Metadata;
 

@@ -7,9 +7,9 @@ namespace devDept.Eyeshot.Entities;
 /// <summary>A planar region bounded by a closed polygon in the XY plane.</summary>
 public class Region : Entity
 {
-    public Region(IEnumerable<Point3D> contour)
+    public Region(IEnumerable<Point3D> contourVertices)
     {
-        ContourVertices = contour.ToList();
+        ContourVertices = contourVertices.ToList();
     }
 
     /// <summary>The contour's corners in order; the last joins back to the first.</summary>
