@@ -82,6 +82,7 @@ public class CutListItem
 	[JsonIgnore]
 	public bool IsExcluded => State == CutListItemState.Removed;
 
+	[JsonConstructor]
 	public CutListItem(string partNumber, string elevationId, string label)
 	{
 		PartNumber = partNumber;
