@@ -1,3 +1,7 @@
+/// <summary>
+/// CM2_NONE is negative and CM2_UNKNOWN_ELEMENT_TYPE is zero, so a check for values greater than
+/// zero excludes both.
+/// </summary>
 internal enum Cm2ElementType
 {
     /// <summary>

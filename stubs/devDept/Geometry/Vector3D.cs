@@ -33,5 +33,19 @@ public class Vector3D
         Z /= length;
     }
 
+    /// <summary>A new vector with the same components.</summary>
+    public object Clone() => new Vector3D(X, Y, Z);
+
+    public static double Dot(Vector3D a, Vector3D b) => (a.X * b.X) + (a.Y * b.Y) + (a.Z * b.Z);
+
+    /// <summary>The angle between the two directions, in radians from 0 to π.</summary>
+    public static double AngleBetween(Vector3D a, Vector3D b)
+    {
+        var cx = (a.Y * b.Z) - (a.Z * b.Y);
+        var cy = (a.Z * b.X) - (a.X * b.Z);
+        var cz = (a.X * b.Y) - (a.Y * b.X);
+        return Math.Atan2(Math.Sqrt((cx * cx) + (cy * cy) + (cz * cz)), Dot(a, b));
+    }
+
     public override string ToString() => $"{X}, {Y}, {Z}";
 }
