@@ -1,0 +1,24 @@
+// Stand-in for obfuscated render types that 005_Translators fragments read from (their sources
+// are not in these files): only the members the kept files use.
+
+/// <summary>The scene's vertex data, copied whole into the vertex structs.</summary>
+internal class SceneData
+{
+    internal LineVertexData bse;
+
+    internal PointVertexData bsh;
+}
+
+/// <summary>The render state that MatrixState loads its matrices and depth values from.</summary>
+internal interface IRenderState
+{
+    float ebd { get; }
+
+    float ebe { get; }
+
+    float ebf { get; }
+
+    SharpDX.Matrix ebi();
+
+    SharpDX.Matrix ebg();
+}

@@ -1,0 +1,21 @@
+// Stand-in for obfuscated types that 006_devDept's Vector4F names (their sources are not in these
+// files): only the members the kept file uses.
+
+/// <summary>Marker interface that Vector4F implements.</summary>
+internal interface mn
+{
+}
+
+/// <summary>The source that Vector4F loads from.</summary>
+internal class mu
+{
+    internal float dpm;
+}
+
+/// <summary>The three-part value nested in Vector4F.</summary>
+internal struct Vector3F
+{
+    public void __nd57a620aeec570aef7696576(mu source)
+    {
+    }
+}
