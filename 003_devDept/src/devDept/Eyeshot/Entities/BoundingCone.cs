@@ -26,7 +26,8 @@ namespace devDept.Eyeshot.Entities
 			axis.Normalize();
 			// v must be unit length, since the dot product is taken as a cosine; a tolerance of
 			// 1e-2 admits directions about 0.57 degrees outside.
-			double angleToAxis = Math.Acos(Vector3D.Dot(v, axis));
+			// Clamped: rounding can put the dot of two unit vectors just past 1, where Acos is NaN.
+			double angleToAxis = Math.Acos(Math.Clamp(Vector3D.Dot(v, axis), -1.0, 1.0));
 			if (angleToAxis <= HalfAngle || Math.Abs(angleToAxis - HalfAngle) <= tol)
 				return true;
 			return false;
