@@ -1,7 +1,5 @@
-using FendeVio.Core.Metadata.Interpreters;
 using FendeVio.Core.Util;
 using FendeVio.Models.Meta;
-using FendeVio.Models.Meta.MetaTopology;
 using FendeVio.Terminal.Commands;
 using FendeVio.Terminal.Ui;
 
