@@ -86,7 +86,9 @@ public class AccessoryPart
 public enum AccessoryType
 {
     PerElevation,
-    DoorFrame
+    DoorFrame,
+    /// <summary>Once for each leaf of an entrance.</summary>
+    PerLeaf
 }
 
 /// <summary>Parts that run along a component, such as the gaskets or the frame perimeter.</summary>

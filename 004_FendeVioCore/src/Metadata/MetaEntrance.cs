@@ -24,4 +24,7 @@ public class MetaEntrance
     public MetaVertical? SubframeJambLeft { get; set; }
 
     public MetaVertical? SubframeJambRight { get; set; }
+
+    /// <summary>The geometry of the door leaves.</summary>
+    public MetaDoorLeaf MetaDoorLeaf { get; set; } = new();
 }

@@ -1,3 +1,4 @@
+using FendeVio.Models;
 using FendeVio.Models.Assemblies;
 
 namespace FendeVio.Core.Metadata;
@@ -12,4 +13,26 @@ public partial class MetaVertical
 
     /// <summary>The entrance this vertical is a door jamb of.</summary>
     public MetaEntrance? Entrance { get; set; }
+
+    /// <summary>The X of the vertical's left face.</summary>
+    public double X { get; set; }
+
+    /// <summary>True when the vertical was removed and takes no parts.</summary>
+    public bool IsExcluded { get; set; }
+
+    /// <summary>The stretches from bottom to top that the back member fills, one for each piece
+    /// of the vertical between the members that interrupt it.</summary>
+    public List<MullionRun> BackMemberRuns { get; set; } = [];
+
+    public FragmentList<MetaVerticalFragment> BackMemberFragments { get; set; } = [];
+
+    public FragmentList<MetaVerticalFragment> PressurePlateFragments { get; set; } = [];
+
+    public FragmentList<MetaVerticalFragment> FaceCoverFragments { get; set; } = [];
+
+    /// <summary>The glazing option of a vertical glazed with adaptors; null otherwise.</summary>
+    public GlazingOption? GlazingOption { get; set; }
+
+    /// <summary>The stretches that take an interior adaptor, each with its allowance.</summary>
+    public List<MullionRun> AdaptorRuns { get; set; } = [];
 }

@@ -1,10 +1,10 @@
-using Dna;
 using FendeVio.Core.Metadata;
 using FendeVio.Core.Metadata.Generators;
 using FendeVio.Models;
 using FendeVio.Models.Assemblies;
 using FendeVio.Models.Commands;
 using FendeVio.Core.Util;
+using FendeVio.Core.Resolvers;
 using System.Text.Json;
 using devDept.Geometry;
 using devDept.Eyeshot.Entities;
@@ -643,7 +643,7 @@ public class CutListGenerator : ICutListGenerator
 
             var lite = edge.Lite;
             var item = CreateCutListItem(
-                AssemblyType.InteriorAdaptor,
+                AssemblyType.ExteriorAdaptor,
                 exteriorAdaptor.PartNumber,
                 length,
                 $"{lite.LocationLabel}.adpt-ext{refCounters[edge.Lite] + 1}-{edge.LabelDirection}",
@@ -1786,20 +1786,20 @@ public class CutListGenerator : ICutListGenerator
         var framingSystem = elevationMetadata.IsPunchOpening ? null : elevationMetadata.FramingSystem;
         var pocketFillerAssembly = FillerAssemblyResolver.Resolve(
             doorFrame, framingSystem, fillerAlternates, elevationMetadata.IsPunchOpening,
-            panelEntrance.PanelNumber, isLeftSide: true, isFlat: false,
+            panelEntrance.PanelNumber, isLeftSide: true, flat: false,
             out var pocketDepthMismatch);
         var flatFillerAssembly = FillerAssemblyResolver.Resolve(
             doorFrame, framingSystem, fillerAlternates, elevationMetadata.IsPunchOpening,
-            panelEntrance.PanelNumber, isLeftSide: true, isFlat: true,
+            panelEntrance.PanelNumber, isLeftSide: true, flat: true,
             out var flatDepthMismatch);
         // Prepare for right side
         var rightPocketFillerAssembly = FillerAssemblyResolver.Resolve(
             doorFrame, framingSystem, fillerAlternates, elevationMetadata.IsPunchOpening,
-            panelEntrance.PanelNumber, isLeftSide: false, isFlat: false,
+            panelEntrance.PanelNumber, isLeftSide: false, flat: false,
             out var rightPocketDepthMismatch);
         var rightFlatFillerAssembly = FillerAssemblyResolver.Resolve(
             doorFrame, framingSystem, fillerAlternates, elevationMetadata.IsPunchOpening,
-            panelEntrance.PanelNumber, isLeftSide: false, isFlat: true,
+            panelEntrance.PanelNumber, isLeftSide: false, flat: true,
             out var rightFlatDepthMismatch);
         var headBufferY = elevationMetadata.HeadReceptor?.Assembly?.VerticalTrim ?? 0d;
 
