@@ -87,9 +87,37 @@ public sealed class SmallElevation
 
     public void AddParts(params Part[] parts) => Job.Parts.AddRange(parts);
 
-    public (List<CutListItem> Cuts, List<MiscPartListItem> Misc) Generate()
+    /// <summary>
+    /// Gives the entrance of <see cref="Build"/> a pair of leaves: leaf 1 with a top rail (32
+    /// wide) and a bottom sweep, leaf 2 with a latch stile (84 high); a per-leaf accessory HW-1 (3
+    /// a leaf) and a gasket WS-1 round the larger leaf (232), shortened by 1.
+    /// </summary>
+    public void AddDoorLeaves()
     {
-        var (cuts, misc, _) = new CutListGenerator(Errors).CreateElevationPartListsFromMetadata(Job, Job.GetPartsByPartNumberSnapshot(), Metadata, Elevation);
+        AddParts(Optimized("LR-1"), Optimized("LW-1"), Optimized("LS-1"), Counted("HW-1"), Measured("WS-1"));
+        static RegionWrapper Leaf(int leaf, AssemblyType type, string part, Region region) => new()
+        {
+            LeafIndex = leaf,
+            Region = region,
+            Assembly = new DoorFrameAssembly { Type = type, AssemblyParts = [new AssemblyPart { PartNumber = part, Quantity = 1, AssemblyType = type }] },
+        };
+        var entrance = Metadata.Panels[1].Entrance!;
+        entrance.System.DoorLeaf1 = new DoorLeaf
+        {
+            AccessoryLists = [new AccessoryList { Type = AccessoryType.PerLeaf, AccessoryParts = [new AccessoryPart { PartNumber = "HW-1", Quantity = 3 }] }],
+            LinealComponents = [new LinealComponent { Type = LinealComponentType.Gasket, Parts = [Member("WS-1", adjustment: -1)] }],
+        };
+        entrance.MetaDoorLeaf.RegionWrappers =
+        [
+            Leaf(1, AssemblyType.DoorLeafRailTop, "LR-1", Rectangle(2, 80, 34, 84)),
+            Leaf(1, AssemblyType.DoorLeafCutoutSweepVertical, "LW-1", Rectangle(2, 0, 34, 2)),
+            Leaf(2, AssemblyType.DoorLeafStileLatch, "LS-1", Rectangle(34, 0, 36, 84)),
+        ];
+    }
+
+    public (List<CutListItem> Cuts, List<MiscPartListItem> Misc) Generate(ElevationMetadata? metadata = null)
+    {
+        var (cuts, misc, _) = new CutListGenerator(Errors).CreateElevationPartListsFromMetadata(Job, Job.GetPartsByPartNumberSnapshot(), metadata ?? Metadata, Elevation);
         return (cuts, misc);
     }
 
