@@ -20,8 +20,7 @@ public partial class MetaVertical
     /// <summary>True when the vertical was removed and takes no parts.</summary>
     public bool IsExcluded { get; set; }
 
-    /// <summary>The stretches from bottom to top that the back member fills, one for each piece
-    /// of the vertical between the members that interrupt it.</summary>
+    /// <summary>The stretches, from bottom to top, that the back member fills.</summary>
     public List<MullionRun> BackMemberRuns { get; set; } = [];
 
     public FragmentList<MetaVerticalFragment> BackMemberFragments { get; set; } = [];
@@ -33,6 +32,7 @@ public partial class MetaVertical
     /// <summary>The glazing option of a vertical glazed with adaptors; null otherwise.</summary>
     public GlazingOption? GlazingOption { get; set; }
 
-    /// <summary>The stretches that take an interior adaptor, each with its allowance.</summary>
+    /// <summary>The stretches that take an interior adaptor; their lengths include the adaptor
+    /// allowance.</summary>
     public List<MullionRun> AdaptorRuns { get; set; } = [];
 }
