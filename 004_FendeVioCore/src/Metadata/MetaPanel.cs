@@ -1,4 +1,5 @@
 using devDept.Eyeshot.Entities;
+using Newtonsoft.Json;
 
 namespace FendeVio.Core.Metadata;
 
@@ -8,8 +9,10 @@ public partial class MetaPanel
     /// <summary>1-based panel number from the left.</summary>
     public int Number { get; set; }
 
-    /// <summary>The panel's horizontal members.</summary>
-    public List<MetaHorizontal> Horizontals { get; set; } = [];
+    /// <summary>The panel's horizontal members: the one list that the metalogic names
+    /// <see cref="MetaHorizontal"/>.</summary>
+    [JsonIgnore]
+    public List<MetaHorizontal> Horizontals { get => MetaHorizontal; set => MetaHorizontal = value; }
 
     /// <summary>The outline of the panel.</summary>
     public Region? Region { get; set; }
