@@ -9,7 +9,8 @@ namespace FendeVio.Core.Processing;
 public interface IJobProcessingScheduler
 {
     /// <summary>
-    /// Completing the task means the request was queued, not that processing has finished.
+    /// Completing the task means the requested stages and the job pass have run; it is cancelled
+    /// when a newer job or CancelAll drops the request.
     /// </summary>
     Task EnqueueAsync(JobProcessingSchedulerRequest request, CancellationToken cancellationToken = default);
 
