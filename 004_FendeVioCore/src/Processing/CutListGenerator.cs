@@ -316,7 +316,7 @@ public class CutListGenerator : ICutListGenerator
                         }
                         else
                         {
-                            _errorList.TryAddDistinctError(elevation.Id, "FRAME-08", ErrorSeverity.Error, "Frame Perimeter", new object[] { part.PartNumber, "Frame Perimeter", "Measure", "Count" });
+                            _errorList.TryAddDistinctError(elevation.Id, "FRAME-08", ErrorSeverity.Error, "Frame Perimeter", new object[] { part.PartNumber, "Frame Perimeter", PartHandling.Measured.ToString(), jobPart.Handling.ToString() });
                         }
                     }
                 }
@@ -1707,8 +1707,10 @@ public class CutListGenerator : ICutListGenerator
                                 cuts.Add(item);
                             }
                         }
-
-                        CreateCutForDoorLeaves(partInfo, assemblyPart, componentLength + assemblyPart.LengthAdjustment.GetValueOrDefault(), partLabel, cuts, miscParts, elevationId, metaDoor.Type.ToString());
+                        else
+                        {
+                            CreateCutForDoorLeaves(partInfo, assemblyPart, componentLength + assemblyPart.LengthAdjustment.GetValueOrDefault(), partLabel, cuts, miscParts, elevationId, metaDoor.Type.ToString());
+                        }
                     }
                     else if (partInfo.Handling == PartHandling.Measured)
                     {

@@ -237,7 +237,9 @@ public sealed class JobProcessingScheduler : IJobProcessingScheduler
         slot.Pending = Earlier(slot.Pending, work);
         slot.Priority = priority || slot.Priority;
 
-        Wake(elevationId, slot.Priority);
+        // A running pass is not doubled: FinishElevation wakes the slot again when it ends.
+        if (!slot.Running)
+            Wake(elevationId, slot.Priority);
         // Cut-list changes make any in-flight optimization stale.
         if (work == PendingWork.Full || work == PendingWork.FromCutList)
             _jobCts?.Cancel();
@@ -369,9 +371,9 @@ public sealed class JobProcessingScheduler : IJobProcessingScheduler
 
         if (job == null || cache == null || !cache.Elevations.TryGetValue(id, out var elevationCache))
         {
-            // Without a job or elevation cache there is nothing to compute. Marking the pass
-            // superseded keeps the generation uncommitted.
-            FinishElevation(id, generation, session, superseded: true, hooks, null, null, null);
+            // Without a job or elevation cache there is nothing to compute, which counts as
+            // done: the generation is committed so its waiters are released.
+            FinishElevation(id, generation, session, superseded: false, hooks, null, null, null);
             return;
         }
 

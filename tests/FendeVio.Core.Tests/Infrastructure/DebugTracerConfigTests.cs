@@ -29,7 +29,7 @@ public sealed class DebugTracerConfigTests : IDisposable
     }
 
     [Fact]
-    public void Enabled_categories_survive_a_save_and_load_and_a_missing_one_reads_as_its_default()
+    public void Enabled_categories_survive_a_save_and_load_and_a_missing_one_is_saved_back_as_its_default()
     {
         var config = DebugTracerConfig.Load();
         config.EnableAll();
@@ -42,6 +42,7 @@ public sealed class DebugTracerConfigTests : IDisposable
         Assert.True(loaded.IsEnabled(DebugCategory.Metalogic));
         Assert.False(loaded.IsEnabled(DebugCategory.Reports));
         Assert.False(loaded.IsEnabled(DebugCategory.Settings));
+        Assert.Equal(Enum.GetValues<DebugCategory>().Length, ((JObject)JObject.Parse(File.ReadAllText(ConfigFile))["Categories"]!).Count);
     }
 
     [Fact]

@@ -183,7 +183,9 @@ public class CutListGeneratorTests
 
         Assert.Equal((364d, 2d), (Assert.Single(misc, p => p.PartNumber == "PM-1").Length, misc.Single(p => p.PartNumber == "PM-1").Quantity));
         Assert.DoesNotContain(misc, p => p.PartNumber == "PC-1");
-        Assert.Equal("FRAME-08", Assert.Single(elevation.Errors.JobErrors).Code);
+        var error = Assert.Single(elevation.Errors.JobErrors);
+        Assert.Equal("FRAME-08", error.Code);
+        Assert.Contains("expected to have handling type 'Measured' but instead has a handling type of 'Counted'", error.Error);
     }
 
     [Fact]
@@ -282,12 +284,15 @@ public class CutListGeneratorTests
     {
         var elevation = Build();
         elevation.AddDoorLeaves();
+        elevation.AddParts(Optimized("LC-1"));
+        elevation.Metadata.Panels[1].Entrance!.MetaDoorLeaf.RegionWrappers[0].Assembly.AssemblyParts
+            .Add(new AssemblyPart { PartNumber = "LC-1", Quantity = 2, ExactLength = 3, AssemblyType = AssemblyType.DoorLeafRailTop });
 
         var (cuts, misc) = elevation.Generate();
 
         Assert.Equal(
-            [("dr1-DoorLeafRailTop.p2", 32d), ("dr1-hDoorLeafCutoutSweepVertical.p2", 32), ("dr2-DoorLeafStileLatch.p2", 84)],
-            cuts.Where(c => c.Label.StartsWith("dr") && c.Label != "dr-thr.p2").Select(c => (c.Label, c.Length)).OrderBy(c => c.Label, StringComparer.Ordinal));
+            [("dr1-DoorLeafRailTop.p2", 3d, 4), ("dr1-DoorLeafRailTop.p2", 32, 2), ("dr1-hDoorLeafCutoutSweepVertical.p2", 32, 2), ("dr2-DoorLeafStileLatch.p2", 84, 2)],
+            cuts.Where(c => c.Label.StartsWith("dr") && c.Label != "dr-thr.p2").Select(c => (c.Label, c.Length, c.Quantity)).OrderBy(c => c.Label, StringComparer.Ordinal).ThenBy(c => c.Length));
         Assert.All(cuts.Where(c => c.Label.StartsWith("dr")), c => Assert.True(c.IsEntranceRelated));
         Assert.Equal(12, Assert.Single(misc, p => p.PartNumber == "HW-1").Quantity);
         Assert.Equal((231d, 2d), (misc.Single(p => p.PartNumber == "WS-1").Length, misc.Single(p => p.PartNumber == "WS-1").Quantity));

@@ -70,6 +70,45 @@ public class JobProcessingSchedulerTests
     }
 
     [Fact]
+    public async Task A_second_edit_of_a_running_elevation_waits_for_its_pass_and_the_job_is_optimized_after_it()
+    {
+        using var secondPass = new ManualResetEventSlim();
+        int passes = 0, running = 0, overlapped = 0;
+        var engine = new RecordingEngine
+        {
+            DuringMetadata = _ =>
+            {
+                if (Interlocked.Increment(ref running) > 1) Interlocked.Exchange(ref overlapped, 1);
+                if (Interlocked.Increment(ref passes) == 1) secondPass.Wait(TimeSpan.FromMilliseconds(500));
+                else secondPass.Set();
+                Interlocked.Decrement(ref running);
+            },
+        };
+        var scheduler = JobProcessingScheduler.CreateForTests(engine, new RecordingLogger<JobProcessingScheduler>(), 2, true);
+        var cache = new JobDataCache(TestJobs.Job());
+        JobProcessingSchedulerRequest Edit() => new(cache.Model, cache, [cache.Elevations["el-1"]]);
+
+        var first = scheduler.EnqueueAsync(Edit());
+        SpinWait.SpinUntil(() => Volatile.Read(ref passes) == 1, Timeout);
+        await Task.WhenAll(first, scheduler.EnqueueAsync(Edit())).WaitAsync(Timeout);
+
+        Assert.Equal(0, overlapped);
+        Assert.True(engine.Calls.LastIndexOf("optimize") > engine.Calls.LastIndexOf("cutlist:el-1"));
+    }
+
+    [Fact]
+    public async Task A_request_for_an_elevation_not_in_the_cache_completes_with_nothing_to_compute()
+    {
+        var engine = new RecordingEngine();
+        var scheduler = JobProcessingScheduler.CreateForTests(engine, new RecordingLogger<JobProcessingScheduler>(), 1, true);
+        var cache = new JobDataCache(TestJobs.Job());
+
+        await scheduler.EnqueueAsync(new(cache.Model, cache, [new ElevationDataCache(TestJobs.Elevation("el-9"))])).WaitAsync(Timeout);
+
+        Assert.DoesNotContain(engine.Calls, c => c.EndsWith(":el-9"));
+    }
+
+    [Fact]
     public async Task CancelAll_cancels_queued_work()
     {
         var scheduler = JobProcessingScheduler.CreateForTests(new RecordingEngine(), new RecordingLogger<JobProcessingScheduler>(), 1, startWorkers: false);

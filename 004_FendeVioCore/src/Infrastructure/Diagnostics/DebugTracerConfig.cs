@@ -122,7 +122,7 @@ namespace FendeVio.Core.Infrastructure.Diagnostics
                 if (File.Exists(ConfigFilePath))
                 {
                     var json = File.ReadAllText(ConfigFilePath);
-                    var config = JsonConvert.DeserializeObject<DebugTracerConfig>(json);
+                    var config = JsonConvert.DeserializeObject<DebugTracerConfig>(json, new JsonSerializerSettings { ObjectCreationHandling = ObjectCreationHandling.Replace });
                     if (config != null)
                     {
                         // Add any missing categories with defaults
