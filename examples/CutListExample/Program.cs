@@ -1,5 +1,5 @@
 // One elevation from its metadata to the Emmegi USTD file, as a host program would run it: the
-// job and the elevation's metadata are built here, the caller hands in an error list and a logger.
+// job and the elevation's metadata are built here, the caller hands in an error list.
 using devDept.Geometry;
 using FendeVio.Core;
 using FendeVio.Core.Fabrication;
@@ -7,10 +7,6 @@ using FendeVio.Core.Metadata;
 using FendeVio.Core.Processing;
 using FendeVio.Models;
 using FendeVio.Models.Assemblies;
-using Microsoft.Extensions.Logging;
-
-using var loggers = LoggerFactory.Create(builder => builder.AddSimpleConsole(o => o.SingleLine = true));
-var logger = loggers.CreateLogger("CutListExample");
 
 // A job with one 48 x 96 elevation, made twice, whose right jamb the user shortened.
 var job = new Job
@@ -51,7 +47,7 @@ foreach (var part in miscParts)
 Console.WriteLine("Alerts:");
 foreach (var error in errors.JobErrors)
     Console.WriteLine($"  {error.Code}: {error.Error} {error.Resolution}");
-logger.LogInformation("Wrote {Pieces} pieces to {Path}", written.PiecesWritten, path);
+Console.WriteLine($"Wrote {written.PiecesWritten} pieces to {path}");
 
 // The metadata a generator would work out for the elevation: two jambs, a head and a sill
 // receptor, and one lite with stops on all sides and a setting block that is not in the job.

@@ -6,10 +6,10 @@ namespace FendeVio.Terminal.Ui;
 /// <summary>The terminal that commands report back to.</summary>
 public class AsyncTerminalController
 {
-    private readonly List<(MessageTier Tier, string Message)> systemMessages = [];
+    private readonly List<(MessageTier Tier, string Message)> _systemMessages = [];
 
     /// <summary>The system messages posted so far, oldest first.</summary>
-    public IReadOnlyList<(MessageTier Tier, string Message)> SystemMessages => systemMessages;
+    public IReadOnlyList<(MessageTier Tier, string Message)> SystemMessages => _systemMessages;
 
-    public void PostSystemMessage(MessageTier tier, string message) => systemMessages.Add((tier, message));
+    public void PostSystemMessage(MessageTier tier, string message) => _systemMessages.Add((tier, message));
 }

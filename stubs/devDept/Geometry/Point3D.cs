@@ -29,6 +29,4 @@ public class Point3D
         var dz = other.Z - Z;
         return Math.Sqrt((dx * dx) + (dy * dy) + (dz * dz));
     }
-
-    public override string ToString() => $"{X}, {Y}, {Z}";
 }

@@ -9,11 +9,6 @@ public class Transformation
 
     public Transformation(double[,] matrix)
     {
-        if (matrix.GetLength(0) != 4 || matrix.GetLength(1) != 4)
-        {
-            throw new ArgumentException("A transformation is a 4x4 matrix.", nameof(matrix));
-        }
-
         _matrix = (double[,])matrix.Clone();
     }
 

@@ -46,6 +46,4 @@ public class Vector3D
         var cz = (a.X * b.Y) - (a.Y * b.X);
         return Math.Atan2(Math.Sqrt((cx * cx) + (cy * cy) + (cz * cz)), Dot(a, b));
     }
-
-    public override string ToString() => $"{X}, {Y}, {Z}";
 }

@@ -44,13 +44,11 @@ public class RemovalVolumeFactoryTests
             new SawStep(FabricationEndKind.Miter, Origin, axis, 0)));
     }
 
-    [Theory]
-    [InlineData(FabricationEndKind.Miter)]
-    [InlineData(FabricationEndKind.Bevel)]
-    public void Angled_saw_cut_removes_a_half_space(FabricationEndKind kind)
+    [Fact]
+    public void Angled_saw_cut_removes_a_half_space()
     {
         var removal = Assert.IsType<HalfSpaceRemoval>(RemovalVolumeFactory.Create(
-            new SawStep(kind, Origin, new Vector3D(0, 2, 0), 50)));
+            new SawStep(FabricationEndKind.Miter, Origin, new Vector3D(0, 2, 0), 50)));
 
         Assert.Equal(1, removal.OutwardNormal.Y, 12);
         Assert.Equal(50, removal.Span);

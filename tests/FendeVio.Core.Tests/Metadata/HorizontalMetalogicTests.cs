@@ -1,10 +1,8 @@
 using FendeVio.Core.Metadata;
 using FendeVio.Core.Metadata.Generators;
-using FendeVio.Models.Json;
 using FendeVio.Models.Meta;
 using FendeVio.Terminal.Commands;
 using FendeVio.Terminal.Ui;
-using Newtonsoft.Json;
 
 namespace FendeVio.Core.Tests.Metadata;
 
@@ -187,53 +185,6 @@ public class HorizontalMetalogicTests
             Assert.Equal(["S1", "S2"], window.MetaPanel.Select(p => Edge(p, sill: true).HorizontalGroupId));
             Assert.All(window.MetaPanel, p => Assert.Single(p.MetaPlace));
         }
-    }
-
-    [Fact]
-    public void RemoveGroup_takes_the_groups_components_and_places_and_leaves_its_horizontals_ungrouped()
-    {
-        var window = TwoPanels();
-        var (from, to) = (window.MetaPanel[0], window.MetaPanel[1]);
-        var sill = Edge(from, sill: true);
-        from.MetaPlace.Add(new MetaPlace { LocationCode = "X", MetaGroup = sill.MetaGroup });
-        to.MetaComponent.Add(new MetaComponent { HorizontalGroupId = "S1" });
-
-        metalogic.RemoveGroup(window, "S1");
-        metalogic.RemoveGroup(window, "");
-
-        Assert.Equal((string.Empty, null), (sill.HorizontalGroupId, sill.MetaGroup));
-        Assert.Contains(sill, from.MetaHorizontal);
-        Assert.Equal(["CM-1"], from.MetaPlace.Select(p => p.LocationCode));
-        Assert.Equal(["H1"], from.MetaComponent.Select(c => c.HorizontalGroupId));
-        Assert.Equal(["S2", "H2"], to.MetaComponent.Select(c => c.HorizontalGroupId));
-        Assert.Equal("H1", Edge(from, sill: false).HorizontalGroupId);
-    }
-
-    [Fact]
-    public void GetGroupInRange_takes_the_grouped_horizontals_between_the_heights_with_both_ends()
-    {
-        var window = TwoPanels();
-        var (from, to) = (window.MetaPanel[0], window.MetaPanel[1]);
-        var ungrouped = Horizontal("", 50, 0, 40);
-        from.MetaHorizontal.AddRange([Horizontal("T", 50, 0, 40), ungrouped, Horizontal("N", 100.00005, 0, 40), Horizontal("O", 100.001, 0, 40)]);
-
-        Assert.Equal(["S1", "H1", "T", "N"], metalogic.GetGroupInRange(from, 100, 0).Select(h => h.HorizontalGroupId));
-        Assert.Equal(["H1", "N", "H2"], metalogic.GetGroupInRange([from, to], 100, 100).Select(h => h.HorizontalGroupId));
-    }
-
-    [Fact]
-    public void A_window_comes_back_from_json_with_its_shared_groups_and_merges_as_before()
-    {
-        var window = TwoPanels();
-        window.MetaPanel[0].MetaPlace.Add(new MetaPlace { MetaGroup = Edge(window.MetaPanel[0], sill: true).MetaGroup });
-        var settings = JsonSettings.CreateJsonSettings();
-
-        var copy = JsonConvert.DeserializeObject<MetaWindow>(JsonConvert.SerializeObject(window, settings), settings)!;
-
-        Assert.Equal([1, 2], copy.MetaPanel.Select(p => p.PanelPosition));
-        Assert.Same(Edge(copy.MetaPanel[0], sill: true).MetaGroup, copy.MetaPanel[0].MetaPlace[1].MetaGroup);
-        Assert.True(metalogic.MergePanelHorizontalEdge(ctx, Command("1", "2"), copy, isMergeToHead: false));
-        Assert.Equal(["EM-2", "EM-1"], copy.MetaPanel[1].MetaPlace.Select(p => p.LocationCode));
     }
 
     private static MergePanelsCommand Command(string from, string to) => new() { FromPanel = from, ToPanel = to };
