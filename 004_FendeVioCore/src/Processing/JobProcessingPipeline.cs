@@ -139,12 +139,10 @@ public class JobProcessingPipeline : IJobProcessingPipeline
                     "Labor",
                     () =>
                     {
-                        // Labor reads the units flag from the job vendor, so job.Vendor must be
-                        // non-null when this stage runs.
                         _jobProcessingEngine.UpdateElevationLaborSummaries(
                             elevationCaches,
                             job.LaborConfiguration,
-                            job.Vendor.IsMetric,
+                            job.Vendor?.IsMetric ?? false,
                             job.LaborRulesets,
                             job.FramingSystems);
                         request.OnLaborSummariesUpdated?.Invoke();

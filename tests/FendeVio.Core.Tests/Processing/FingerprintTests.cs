@@ -31,6 +31,28 @@ public class FingerprintTests
     }
 
     [Fact]
+    public void ElevationFingerprint_changes_with_the_elevation_finish_its_settings_and_the_entrances_it_places()
+    {
+        var job = TestJobs.Job();
+        job.Entrances.Add(TestJobs.Entrance("en-1", "A100"));
+        job.Entrances.Add(TestJobs.Entrance("en-2", "A100"));
+        var elevation = job.Elevations[0];
+        var keys = new List<string> { ElevationFingerprint.Compute(job, elevation, 1) };
+
+        job.Entrances[1].DoorFrame.Width = 40;
+        Assert.Equal(keys[0], ElevationFingerprint.Compute(job, elevation, 1));
+
+        elevation.FinishId = "bronze";
+        keys.Add(ElevationFingerprint.Compute(job, elevation, 1));
+        elevation.Settings.Precision = -1;
+        keys.Add(ElevationFingerprint.Compute(job, elevation, 1));
+        new JobDataCache(job).UpdateEntranceDoorFrame("en-1", new DoorFrame { Width = 40, Height = 84 });
+        keys.Add(ElevationFingerprint.Compute(job, elevation, 1));
+
+        Assert.Equal(keys.Count, keys.Distinct().Count());
+    }
+
+    [Fact]
     public void FramingSystemFingerprint_is_blind_to_audit_fields_and_changed_by_a_real_change()
     {
         var system = new FramingSystem { Id = "fs-1", Profile = 4.5 };

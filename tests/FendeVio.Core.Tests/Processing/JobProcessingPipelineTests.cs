@@ -6,9 +6,10 @@ namespace FendeVio.Core.Tests.Processing;
 public class JobProcessingPipelineTests
 {
     private static async Task<(JobProcessingResult Result, RecordingEngine Engine, JobDataCache Cache, RecordingLogger<JobProcessingPipeline> Log, RecordingErrorListService Errors)> Run(
-        int start, bool after = false, bool markupThrows = false)
+        int start, bool after = false, bool markupThrows = false, bool noVendor = false)
     {
         var job = TestJobs.Job();
+        if (noVendor) job.Vendor = null;
         job.Elevations[1].NumberOfPanels = 0;
         job.Elevations.ForEach(e => e.IsDirty = true);
         var cache = new JobDataCache(job);
@@ -52,6 +53,15 @@ public class JobProcessingPipelineTests
         Assert.Equal(["operable:el-1", "operable:el-2", "optimize", "labor"], engine.Calls);
         Assert.Null(result.GlassCutsResults);
         Assert.NotNull(result.OperableWindowResults);
+    }
+
+    [Fact]
+    public async Task A_job_without_a_vendor_runs_the_labor_stage()
+    {
+        var (result, engine, _, _, _) = await Run(JobProcessingPipeline.PIPELINE_STAGE_LABOR, noVendor: true);
+
+        Assert.Null(result.Exception);
+        Assert.Equal(["labor"], engine.Calls);
     }
 
     [Fact]

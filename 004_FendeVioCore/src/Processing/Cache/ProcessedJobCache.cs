@@ -45,7 +45,11 @@ namespace FendeVio.Core.Processing.Cache
                 commands = elevation.Commands,
                 framingSystem = system,
                 isAluminiumVendor = job.Vendor?.IsMetric ?? false,
-                finishId = job.FinishId,
+                finishId = elevation.FinishId ?? job.FinishId,
+                elevation.Settings,
+                entrances = job.Entrances
+                    .Where(e => elevation.Commands.Any(c => c is EntranceCommand s && s.EntranceId == e.Id))
+                    .ToList(),
 
                 parts = job.Parts
                     .Select(p => new { p.PartNumber, p.Handling, p.Length })
