@@ -430,9 +430,9 @@ public class CutListGenerator : ICutListGenerator
         }
 
         // Joint parts are generated after cut quantities and finishes are applied, and are
-        // appended to the original cuts list.
+        // appended to the returned cuts list.
         var jointPartGenerator = new JointPartGenerator(_errorList, _job);
-        jointPartGenerator.GenerateJointIntersectionParts(elevationMetadata, jobParts, cuts, miscParts, elevation);
+        jointPartGenerator.GenerateJointIntersectionParts(elevationMetadata, jobParts, newCuts, miscParts, elevation);
 
         // Miscellaneous parts are multiplied by the elevation quantity here, once, after the joint
         // generator has added its parts. Joint miscellaneous parts are therefore scaled too.
@@ -881,13 +881,13 @@ public class CutListGenerator : ICutListGenerator
                 var adaptorRun = adaptorRuns[runIndex];
                 var length = adaptorRun.Item2 - adaptorRun.Item1;
 
-                if (go.InteriorAdaptor != null)
+                if (go.InteriorAdaptor != null && TryGetJobPart(jobParts, go.InteriorAdaptor, elevationMetadata.ElevationId, "Interior Adapter", out _))
                 {
                     var item = CreateCutListItem(AssemblyType.InteriorAdaptor, go.InteriorAdaptor, length, $"v{verticalIndex}.int-adpt{runIndex + 1}", elevationMetadata.ElevationId, metaVertical: metaVertical)
                         ;
                     cuts.Add(item);
                 }
-                if (go.Fastener != null && go.FastenerSpacing > 0)
+                if (go.Fastener != null && go.FastenerSpacing > 0 && TryGetJobPart(jobParts, go.Fastener, elevationMetadata.ElevationId, "Fastener", out _))
                 {
                     // The fastener count spans the run minus the end distances, plus one. For
                     // example, length 60, end distance 2 and spacing 12 give ceil(56/12)+1 = 6.
@@ -895,7 +895,7 @@ public class CutListGenerator : ICutListGenerator
                     miscParts.Add(miscPart);
                 }
 
-                if (go.InteriorGasket != null)
+                if (go.InteriorGasket != null && TryGetJobPart(jobParts, go.InteriorGasket, elevationMetadata.ElevationId, "Interior Gasket", out _))
                 {
                     var framingSystem = elevationMetadata.FramingSystem;
                     if (framingSystem == null)
@@ -996,7 +996,7 @@ public class CutListGenerator : ICutListGenerator
                     // Misc Measured
                     else
                     {
-                        miscParts.Add(CreateLinealMiscPart(sp.PartNumber, sp.ExactLength.GetValueOrDefault(), spliceCount));
+                        miscParts.Add(CreateLinealMiscPart(sp.PartNumber, sp.ExactLength.GetValueOrDefault(), sp.Quantity * spliceCount));
                     }
                 }
             }
@@ -1116,6 +1116,10 @@ public class CutListGenerator : ICutListGenerator
                 int totalQty = 0;
                 foreach (var fragment in fragments)
                 {
+                    if (fragment.BottomPoints.Count == 0 || fragment.TopPoints.Count == 0)
+                    {
+                        continue;
+                    }
                     var bottom = fragment.BottomPoints.Min(p => p.Y);
                     // The span is rounded to 6 places first and then to 4, so values just under a
                     // boundary settle before the coarser rounding.
@@ -1192,6 +1196,10 @@ public class CutListGenerator : ICutListGenerator
                 // so we need to know the spacing for the total opening for any given fragment
                 foreach (var fragment in fragments)
                 {
+                    if (fragment.BottomPoints.Count == 0 || fragment.TopPoints.Count == 0)
+                    {
+                        continue;
+                    }
                     var bottom = fragment.BottomPoints.Min(p => p.Y);
                     var top = fragment.TopPoints.Max(p => p.Y) - bottom;
                     var quantity = GetQuantityForSpacedPart(ap, top) * ap.Quantity;
@@ -2167,6 +2175,12 @@ public class CutListGenerator : ICutListGenerator
                 }
                 else
                 {
+                    // With a stock length of 0 or less, the loop below would never end.
+                    if (partInfo.Length <= 0)
+                    {
+                        throw new InvalidOperationException($"Max cut length for part '{partInfo.PartNumber}' is less than or equal to 0.");
+                    }
+
                     // Create a part for the max length part and additional parts based on how many
                     // stock sized parts are needed to make up the difference
                     parts.Add(partInfo.Length);

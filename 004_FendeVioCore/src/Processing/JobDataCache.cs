@@ -47,8 +47,8 @@ namespace FendeVio.Core.Processing
             if (elevation.Id == string.Empty) throw new ArgumentException("Cannot add an Elevation to a JobDataCache with an Empty Id");
             if (!Model.FramingSystems.Any(fs => fs.Id == elevation.FrameId) && !elevation.IsPunchOpening) throw new InvalidOperationException("The frame referenced by the elevation does not appear to exist in the job. If you meant to add the frame as well, use the overload  JobDataCache#AddElevation(Elevation, FramingSystem, IEnumerable<Part>).");
 
-            Model.Elevations.Add(elevation);
             _elevations.Add(elevation.Id, new ElevationDataCache(elevation));
+            Model.Elevations.Add(elevation);
         }
 
         /// <summary>

@@ -107,7 +107,7 @@ public class JobProcessingPipeline : IJobProcessingPipeline
                             // Only when glass is the first stage of this run is the broadcast
                             // skipped; a full run from metadata or cut lists broadcasts for every
                             // elevation.
-                            var skipBroadcast = startAtStage == PIPELINE_STAGE_GLASSLIST_GENERATION;
+                            var skipBroadcast = startAtStage > PIPELINE_STAGE_CUTLIST_GENERATION;
                             request.OnElevationGlassUpdated?.Invoke(elevationCache.ElevationId, skipBroadcast);
                         }
                     });

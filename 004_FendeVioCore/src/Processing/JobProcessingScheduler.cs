@@ -105,7 +105,10 @@ public sealed class JobProcessingScheduler : IJobProcessingScheduler
 
         var waiter = EnqueueCore(request);
         if (cancellationToken.CanBeCanceled)
-            cancellationToken.Register(() => waiter.Tcs.TrySetCanceled(cancellationToken));
+        {
+            var registration = cancellationToken.Register(() => waiter.Tcs.TrySetCanceled(cancellationToken));
+            waiter.Tcs.Task.ContinueWith(_ => registration.Dispose(), TaskScheduler.Default);
+        }
 
         return waiter.Tcs.Task;
     }
@@ -590,8 +593,8 @@ public sealed class JobProcessingScheduler : IJobProcessingScheduler
                 return false;
 
             slot.Phase = phase;
-            // Moving into the glass or operable phase can remove the last block on optimization,
-            // so the job loop is woken.
+            // Moving into a later phase can remove the last block on optimization, so the job
+            // loop is woken.
             if (!AnyElevationBlocksOptimization_NoLock() && (_optimizeDirty || _laborDirty || _markupDirty))
                 writeWorkerWake = true;
         }
@@ -891,6 +894,10 @@ public sealed class JobProcessingScheduler : IJobProcessingScheduler
             if (slot.Pending == PendingWork.Full || slot.Pending == PendingWork.FromCutList)
                 return true;
             if (slot.Running && (slot.Phase == ElevationPhase.Metadata || slot.Phase == ElevationPhase.CutList))
+                return true;
+            // Glass feeds labor, so a pass that computes labor also waits for pending glass.
+            if ((_optimizeDirty || _laborDirty)
+                && (slot.Pending == PendingWork.FromGlass || (slot.Running && slot.Phase == ElevationPhase.Glass)))
                 return true;
         }
         return false;

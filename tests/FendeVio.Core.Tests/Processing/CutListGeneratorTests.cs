@@ -89,16 +89,37 @@ public class CutListGeneratorTests
     public void Splice_parts_follow_the_splices_counted_as_parts_or_cut_at_their_exact_length()
     {
         var elevation = Empty();
-        elevation.AddParts(Optimized("M-1"), Counted("SP-1"), Optimized("SPX-1"), Optimized("SPN-1"));
+        elevation.AddParts(Optimized("M-1"), Counted("SP-1"), Optimized("SPX-1"), Optimized("SPN-1"), Measured("SPM-1"));
         var mullion = new FramingSystemAssembly { Name = "Mullion", AssemblyParts = [Member("M-1")] };
-        mullion.SpliceParts = [Member("SP-1"), new AssemblyPart { PartNumber = "SPX-1", Quantity = 1, ExactLength = 6 }, Member("SPN-1")];
+        mullion.SpliceParts = [Member("SP-1"), new AssemblyPart { PartNumber = "SPX-1", Quantity = 1, ExactLength = 6 }, Member("SPN-1"),
+            new AssemblyPart { PartNumber = "SPM-1", Quantity = 2, ExactLength = 4 }];
         elevation.Metadata.Verticals = [Vertical(0, 0, mullion, Upright(0, 0, 40, true), Upright(0, 40, 80, true), Upright(0, 80, 96, true))];
 
         var (cuts, misc) = elevation.Generate();
 
         Assert.Equal([("v0#1", 40d, 2), ("v0#2", 40, 2), ("v0#3", 16, 2), ("splice", 6, 4)], cuts.Select(c => (c.Label, c.Length, c.Quantity)));
-        Assert.Equal(("SP-1", 4d), (Assert.Single(misc).PartNumber, misc[0].Quantity));
+        Assert.Equal([("SP-1", 0d, 4d), ("SPM-1", 4, 8)], misc.Select(p => (p.PartNumber, p.Length, p.Quantity)));
         Assert.Equal(("CUT-03", "SPN-1|Mullion.SpliceParts"), (Assert.Single(elevation.Errors.JobErrors).Code, elevation.Errors.JobErrors[0].Distinction));
+    }
+
+    [Fact]
+    public void Vertical_glazing_parts_not_in_the_job_are_reported_and_spaced_exact_parts_skip_pieces_without_ends()
+    {
+        var elevation = Empty();
+        elevation.AddParts(Optimized("M-1"), Optimized("CL-1"), Measured("SM-1"));
+        elevation.Metadata.FramingSystem = new FramingSystem();
+        AssemblyPart Spaced(string number) => new() { PartNumber = number, Quantity = 1, ExactLength = 3, SpacingPartEveryDistance = 24, Member = MemberType.Backmember };
+        var mullion = new FramingSystemAssembly { Name = "Mullion", AssemblyParts = [Member("M-1"), Spaced("CL-1"), Spaced("SM-1")] };
+        var vertical = Vertical(0, 0, mullion, Upright(0, 0, 96), new MetaVerticalFragment());
+        vertical.GlazingOption = new GlazingOption { InteriorAdaptor = "AD-X", Fastener = "FS-X", FastenerSpacing = 12, InteriorGasket = "G-X" };
+        vertical.AdaptorRuns = [new MullionRun(0, 96)];
+        elevation.Metadata.Verticals = [vertical];
+
+        var (cuts, misc) = elevation.Generate();
+
+        Assert.Equal(["AD-X|Interior Adapter", "FS-X|Fastener", "G-X|Interior Gasket"], elevation.Errors.JobErrors.Select(e => e.Distinction));
+        Assert.Equal(10, Cut(cuts, "v0").Quantity);
+        Assert.Equal(10, Assert.Single(misc).Quantity);
     }
 
     [Fact]
@@ -280,7 +301,7 @@ public class CutListGeneratorTests
     }
 
     [Fact]
-    public void Door_leaf_members_are_cut_to_their_region_extents_and_leaf_accessories_taken_for_each_leaf()
+    public async Task Door_leaf_members_are_cut_to_their_region_extents_and_leaf_accessories_taken_for_each_leaf_and_stock_of_no_length_is_refused()
     {
         var elevation = Build();
         elevation.AddDoorLeaves();
@@ -296,5 +317,7 @@ public class CutListGeneratorTests
         Assert.All(cuts.Where(c => c.Label.StartsWith("dr")), c => Assert.True(c.IsEntranceRelated));
         Assert.Equal(12, Assert.Single(misc, p => p.PartNumber == "HW-1").Quantity);
         Assert.Equal((231d, 2d), (misc.Single(p => p.PartNumber == "WS-1").Length, misc.Single(p => p.PartNumber == "WS-1").Quantity));
+        elevation.Job.Parts.Single(p => p.PartNumber == "LS-1").Length = 0;
+        await Assert.ThrowsAsync<InvalidOperationException>(() => Task.Run(() => elevation.Generate()).WaitAsync(TimeSpan.FromSeconds(5)));
     }
 }

@@ -55,6 +55,24 @@ public class JobProcessingSchedulerTests
     }
 
     [Fact]
+    public async Task The_job_pass_waits_for_pending_glass_before_it_computes_labor()
+    {
+        var laborDuringGlass = false;
+        RecordingEngine engine = null!;
+        engine = new RecordingEngine
+        {
+            DuringGlass = _ => laborDuringGlass |= SpinWait.SpinUntil(() => engine.Calls.Contains("labor"), 500),
+        };
+        var scheduler = JobProcessingScheduler.CreateForTests(engine, new RecordingLogger<JobProcessingScheduler>(), 1, true);
+        var cache = new JobDataCache(TestJobs.Job());
+
+        await scheduler.EnqueueAsync(Request(cache, JobProcessingPipeline.PIPELINE_STAGE_GLASSLIST_GENERATION)).WaitAsync(Timeout);
+
+        Assert.False(laborDuringGlass);
+        Assert.Contains("labor", engine.Calls);
+    }
+
+    [Fact]
     public async Task A_newer_job_cancels_the_waiting_work_of_the_older_one()
     {
         using var release = new ManualResetEventSlim();

@@ -16,6 +16,9 @@ public sealed class RecordingEngine : IJobProcessingEngine
     /// <summary>Runs inside each scheduler metadata generation, e.g. to hold it.</summary>
     public Action<ElevationDataCache>? DuringMetadata { get; set; }
 
+    /// <summary>Runs inside each glass generation, e.g. to hold it.</summary>
+    public Action<ElevationDataCache>? DuringGlass { get; set; }
+
     private void Record(string call) { lock (_calls) _calls.Add(call); }
 
     public void OptimizeAll(JobDataCache jobDataCache, CancellationToken cancellationToken = default) => Record("optimize");
@@ -56,7 +59,7 @@ public sealed class RecordingEngine : IJobProcessingEngine
 
     public GlassCutsGenerationResult[] GenerateGlassCutsForElevations(List<ElevationDataCache> elevationCaches, JobDataCache jobDataCache)
     {
-        foreach (var cache in elevationCaches) Record("glass:" + cache.ElevationId);
+        foreach (var cache in elevationCaches) { Record("glass:" + cache.ElevationId); DuringGlass?.Invoke(cache); }
         return elevationCaches.Select(_ => new GlassCutsGenerationResult()).ToArray();
     }
 

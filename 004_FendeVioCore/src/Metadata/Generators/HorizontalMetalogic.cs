@@ -271,7 +271,8 @@ public partial class HorizontalMetalogic
 
     /// <summary>
     /// Returns null when the panels share no vertical group that holds units; otherwise picks the
-    /// end vertical when moving right, or the head vertical when moving left.
+    /// end vertical when moving right, or the head vertical when moving left, and failing that the
+    /// target panel's vertical facing it.
     /// </summary>
     private MetaVertical? GetCommonVerticalGroup(MetaPanel from, MetaPanel to)
     {
@@ -294,9 +295,9 @@ public partial class HorizontalMetalogic
 
         MetaVertical? MetaVertical = isGoRight
             ? (fromMetaVertical.FirstOrDefault(v => v.IsEnd)
-               ?? from.MetaVertical.FirstOrDefault(v => v.IsEnd))
+               ?? toMetaVertical.FirstOrDefault(v => v.IsHead))
             : (fromMetaVertical.FirstOrDefault(v => v.IsHead)
-               ?? from.MetaVertical.FirstOrDefault(v => v.IsHead));
+               ?? toMetaVertical.FirstOrDefault(v => v.IsEnd));
 
         return MetaVertical;
     }
