@@ -40,8 +40,9 @@ internal struct Vector4F : mn
     {
         // The nested three-part value is loaded from the same source first.
         this._XYZ.__nd57a620aeec570aef7696576(source);
-        // Only X is assigned from the source here; Y, Z and W keep whatever values they held
-        // before the call.
         this.X = source.dpm;
+        this.Y = source.Y;
+        this.Z = source.Z;
+        this.W = source.W;
     }
 }

@@ -6,10 +6,13 @@ internal interface mn
 {
 }
 
-/// <summary>The source that Vector4F loads from.</summary>
+/// <summary>The source that Vector4F loads from: dpm is the X component.</summary>
 internal class mu
 {
     internal float dpm;
+    internal float Y;
+    internal float Z;
+    internal float W;
 }
 
 /// <summary>The three-part value nested in Vector4F.</summary>
