@@ -155,7 +155,7 @@ internal sealed class PointSorter
 		// Recurses only into the side still holding pivotIndex, as in a selection rather than a
 		// full sort.
 		if (lower > pivotIndex) PartitionByX(first, lower - 1, pivotIndex);
-		if (upper < pivotIndex - 1) PartitionByX(upper + 1, last, pivotIndex);
+		if (upper < pivotIndex) PartitionByX(upper + 1, last, pivotIndex);
 	}
 
 	private void PartitionByY(int lower, int upper, int pivotIndex)
@@ -196,6 +196,6 @@ internal sealed class PointSorter
 		}
 
 		if (lower > pivotIndex) PartitionByY(first, lower - 1, pivotIndex);
-		if (upper < pivotIndex - 1) PartitionByY(upper + 1, last, pivotIndex);
+		if (upper < pivotIndex) PartitionByY(upper + 1, last, pivotIndex);
 	}
 }
