@@ -60,9 +60,10 @@ internal static class MeshValidator
 			index++;
 		}
 
-		// Indexing 1 is in range here, since count is at least three. Equal first ids select the
-		// range check, otherwise the duplicate check runs.
-		if (entities[0].man == entities[1].man)
+		// Indexing 1 is in range here, since count is at least three. Equal ids of the first two
+		// entities select the range check, otherwise (also when either is null, already counted
+		// above) the duplicate check runs.
+		if ((Layer)entities[0] != null && (Layer)entities[1] != null && entities[0].man == entities[1].man)
 			errors += CountIndicesOutOfRange(model, count);
 		else
 			errors += CountDuplicateIds(model);
@@ -167,8 +168,9 @@ internal static class MeshValidator
 		HashSet<int> ids = new HashSet<int>();
 		foreach (Element entity in model.GetEntities())
 		{
-			// Stops at the first repeated id and counts it as one error.
-			if (!ids.Add(entity.man))
+			// Stops at the first repeated id and counts it as one error. Null entities are passed
+			// over; ValidateMesh counts them.
+			if ((Layer)entity != null && !ids.Add(entity.man))
 			{
 				LogFactory.snk().Move(StringTable.ubd(-570329574), StringTable.ubd(-570330963));
 				return 1;
