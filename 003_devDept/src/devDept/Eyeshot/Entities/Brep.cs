@@ -204,21 +204,22 @@ namespace devDept.Eyeshot.Entities
                                     debugInfo.Add((parentIdx, -1));
                                     if (ip1s.Length > 0)
                                     {
+                                        // The planar-form transformations are inverted once, so that
+                                        // each trim goes back to the parameter space of the original
+                                        // tabulated surface.
+                                        if (tr1 != null) tr1.Invert();
+                                        if (tr2 != null) tr2.Invert();
                                         for (int sncCrvsIdx = 0; sncCrvsIdx < ip1s.Length; sncCrvsIdx++)
                                         {
                                             TrimCurve trim1 = (TrimCurve) ip1s[sncCrvsIdx];
                                             TrimCurve trim2 = (TrimCurve) psTrims[sncCrvsIdx];
 
                                             #region block3.2
-                                            ICurve iCrv1 = (ICurve) trim1.Edge;
+                                            ICurve iCrv1 = (ICurve) trim1?.Edge;
                                             if (trim1 != null && trim2 != null)
                                             {
                                                 if (tr1 != null)
                                                 {
-                                                    // The planar-form transformation is inverted so that
-                                                    // the trim goes back to the parameter space of the
-                                                    // original tabulated surface.
-                                                    tr1.Invert();
                                                     trim1.TransformBy(tr1);
                                                 }
 
@@ -226,7 +227,6 @@ namespace devDept.Eyeshot.Entities
 
                                                 if (tr2 != null)
                                                 {
-                                                    tr2.Invert();
                                                     trim2.TransformBy(tr2);
                                                 }
 
@@ -530,7 +530,7 @@ namespace devDept.Eyeshot.Entities
             {
                 ((Curve) (object) ((TrimCurve) innerJoins2List[i]).Edge).TransformBy(translation2);
                 ((Curve) (object) ((TrimCurve) probingInnerJoinsList[i]).Edge).TransformBy(translation2);
-                ((TrimCurve) probingInnerJoinsList[i]).SurfaceOwner.TransformBy(translation2);
+                ((TrimCurve) innerJoins2List[i]).SurfaceOwner.TransformBy(translation2);
                 ((TrimCurve) probingInnerJoinsList[i]).SurfaceOwner.TransformBy(translation2);
             }
 
@@ -748,7 +748,7 @@ namespace devDept.Eyeshot.Entities
             InitialPoint match = null;
             foreach (KeyValuePair<SurfacePatchKey, List<Point3D>> pair in intersectionPoints)
             {
-                if (pair.Key.parentIdx == neighbourIdx)
+                if (!found && pair.Key.parentIdx == neighbourIdx)
                 {
                     foreach (InitialPoint candidate in pair.Value)
                     {
