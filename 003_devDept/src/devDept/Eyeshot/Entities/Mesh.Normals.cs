@@ -207,14 +207,14 @@ namespace devDept.Eyeshot.Entities
             #pragma warning disable format
             info.AddValue("localMin", localMin);
             info.AddValue("localMax", localMax);
-            info.AddValue("regenMode", edgeStyle);
+            info.AddValue("regenMode", regenMode);
             info.AddValue("_vertices", _vertices);
             info.AddValue("triangles", triangles);
             info.AddValue("color", color);
             info.AddValue("colorArray", colorArray);
-            info.AddValue("edges", regenMode);
+            info.AddValue("edges", edges);
             info.AddValue("edgeLengths", edgeLengths);
-            info.AddValue("edgeStyle", edges);
+            info.AddValue("edgeStyle", edgeStyle);
             info.AddValue("edgeColor", edgeColor);
             info.AddValue("lightWeight", lightWeight);
             #pragma warning restore format
@@ -242,7 +242,7 @@ namespace devDept.Eyeshot.Entities
 
         public override bool IsValid(System.Text.StringBuilder log = null)
         {
-            if (edgeStyle == edgeStyleType.Custom)
+            if (edgeStyle == edgeStyleType.Custom && (edges == null || edges.Length == 0))
             {
                 log?.AppendLine("edges null or zero length");
                 return false;
