@@ -215,7 +215,7 @@ namespace devDept.Graphics
 
 			float[] array;
 			// A null texCoords selects the 6-float layout with position and normal only. Otherwise
-			// 10 floats per vertex are reserved.
+			// 8 floats per vertex are reserved.
 			if (texCoords == null)
 			{
 				// Vector3 + Normal
@@ -227,7 +227,7 @@ namespace devDept.Graphics
 			else
 			{
 				// Vector3 + Normal + TextureCoord
-				array = new float[count * 10];
+				array = new float[count * 8];
 
 				for (int i = 0; i < vertices.Length; i += 3)
 					GeometryHelper.GetInstance().WriteTriangle(array, vertices[i], vertices[i + 1], vertices[i + 2], normals[i], normals[i + 1], normals[i + 2], texCoords[i], texCoords[i + 1], texCoords[i + 2], ref index);
@@ -366,7 +366,7 @@ namespace devDept.Graphics
 			}
 
 			// triangulating quads
-			for (int i = 0, t = 0; i < count; i += 4)
+			for (int i = 0, t = 0; i + 3 < count; i += 4)
 			{
 				indices[t++] = i;
 				indices[t++] = i + 1;

@@ -223,11 +223,11 @@ namespace devDept.Graphics
             base.PushShader();
             SetShader(shaderType.linesRender3DT, null);
             // Each vertex holds 7 floats: xyz, rgb, then alpha set to 1. Color bytes are divided
-            // by 256, so 255 becomes about 0.996 and not exactly 1.
+            // by 255, so 255 becomes exactly 1.
             float[] vertices = new float[]
             {
-                (float)p0.X, (float)p0.Y, (float)p0.Z, p0.R / 256f, p0.G / 256f, p0.B / 256f, 1, // rgba [0]-[6]
-                (float)p1.X, (float)p1.Y, (float)p1.Z, p1.R / 256f, p1.G / 256f, p1.B / 256f, 1
+                (float)p0.X, (float)p0.Y, (float)p0.Z, p0.R / 255f, p0.G / 255f, p0.B / 255f, 1, // rgba [0]-[6]
+                (float)p1.X, (float)p1.Y, (float)p1.Z, p1.R / 255f, p1.G / 255f, p1.B / 255f, 1
             };
 
             DrawFloatBuffer(vertices, primitiveType.LineList, 2, false);
@@ -299,12 +299,10 @@ namespace devDept.Graphics
 
         public override void DrawLines(Point3D[] vertices, Color[] colors, int first, int count)
         {
-            // Each vertex holds 7 floats: xyz followed by rgba. The array is sized for count
-            // vertices, yet the loop writes from index first up to count, so only count - first
-            // vertices are filled and the rest stay zero.
+            // Each vertex holds 7 floats: xyz followed by rgba, for the count vertices from first.
             float[] lines = new float[count * 7];
             int j = 0;
-            for (int i = first; i < count; i++)
+            for (int i = first; i < first + count; i++)
             {
                 GeometryHelper.GetInstance().PackData(lines, vertices[i], ref j);
                 GeometryHelper.GetInstance().PackData(lines, colors[i], ref j);
@@ -318,7 +316,7 @@ namespace devDept.Graphics
             // Each vertex holds 8 floats: xyz, rgba and a line width.
             float[] lines = new float[count * 8];
             int j = 0;
-            for (int i = first; i < count; i++)
+            for (int i = first; i < first + count; i++)
             {
                 GeometryHelper.GetInstance().PackData(lines, vertices[i], ref j);
                 GeometryHelper.GetInstance().PackData(lines, colors[i], ref j);
@@ -410,11 +408,11 @@ namespace devDept.Graphics
         /// <param name="count">The total number of points to draw.</param>
         public override void DrawLineStrip(Point3D[] vertices, float[] texCoords, int first, int count)
         {
-            // The array is sized for count - first points, because count is treated as an end
-            // index here. For example, first = 2 and count = 5 gives 3 points and 21 floats.
-            float[] pointsAndTexCoord = new float[(count - first) * 7];
+            // The array is sized for the count points from first. For example, first = 2 and
+            // count = 5 gives points 2 to 6 and 35 floats.
+            float[] pointsAndTexCoord = new float[count * 7];
             int j = 0;
-            for (int i = first; i < count; i++)
+            for (int i = first; i < first + count; i++)
             {
                 Point3D pt = vertices[i];
                 pointsAndTexCoord[j++] = (float)pt.X;
@@ -429,8 +427,6 @@ namespace devDept.Graphics
                 pointsAndTexCoord[j++] = texCoords[i];
             }
 
-            // The value passed as count is the end index and not the number of packed points, so
-            // it differs from the array when first is above 0.
             DrawFloatBuffer(pointsAndTexCoord, primitiveType.LineStrip, count, false);
         }
 
@@ -441,7 +437,7 @@ namespace devDept.Graphics
             // A zero vector fills the three color slots, which keeps the 7-float layout of xyz,
             // three zeros and the texture coordinate.
             Vector3D normal = new Vector3D();
-            for (int i = first; i < count; i++)
+            for (int i = first; i < first + count; i++)
             {
                 GeometryHelper.GetInstance().PackData(lines, vertices[i], ref j);
                 GeometryHelper.GetInstance().PackData(lines, normal, ref j);
@@ -458,22 +454,21 @@ namespace devDept.Graphics
 
         public override void DrawPointsWithNormalsIndeterminate(float[] points, float[] normals, int first, int count)
         {
-            // last is measured in floats from the start of the array, so count acts as an end
-            // point index and not as a length starting at first.
-            int last = count * 3;
-            // The output is twice as long as the input points, but the loop writes points and
-            // normals into the same index range, so the normals overwrite the positions.
-            float[] vert = new float[points.Length * 2];
+            // last is measured in floats from the start of the array: the end of the count points
+            // from first.
+            int last = (first + count) * 3;
+            // Each of the count vertices holds 6 floats: the position, then its normal.
+            float[] vert = new float[count * 6];
             int i = first * 3;
-            int j = first * 3;
+            int j = 0;
             while (i < last)
             {
-                vert[i] = points[i++];
-                vert[i] = points[i++];
-                vert[i] = points[i++];
-                vert[j] = normals[j++];
-                vert[j] = normals[j++];
-                vert[j] = normals[j++];
+                vert[j++] = points[i];
+                vert[j++] = points[i + 1];
+                vert[j++] = points[i + 2];
+                vert[j++] = normals[i++];
+                vert[j++] = normals[i++];
+                vert[j++] = normals[i++];
             }
 
             DrawFloatBuffer(vert, primitiveType.PointList, count, false);
@@ -620,11 +615,11 @@ namespace devDept.Graphics
 
         public override void DrawQuadsOutlines(Point3D[] vertices)
         {
-            // Vertices are taken 4 per quad, which is 12 floats. A count that is not a multiple of
-            // 4 makes GetRange run past the end of the list.
+            // Vertices are taken 4 per quad, which is 12 floats. Leftover vertices past a multiple
+            // of 4 are ignored.
             List<float> li = new List<float>(GeometryHelper.GetInstance().GetPackedPoints(vertices));
             int fi = 0;
-            for (int i = 0; i < vertices.Length; i += 4)
+            for (int i = 0; i + 3 < vertices.Length; i += 4)
             {
                 List<float> range = li.GetRange(fi, 12);
                 // The first corner is added again at the end, so the 5-point strip closes the
@@ -712,16 +707,16 @@ namespace devDept.Graphics
 
             if (buffered)
             {
+                // When the buffer is full, what is already queued is drawn first, so that the
+                // indices below are made from CurrentStart of the emptied buffer.
+                if (!TriangleBuffer.ContainsData(vertices.Length))
+                    DrawCurrentBuffer();
+
                 // Indices are made relative to the buffer's current start, so that several
                 // buffered quads can share one buffer. Each quad is two triangles: 0-1-2 and
                 // 1-3-2.
                 int[] indices = new int[] { TriangleBuffer.CurrentStart, TriangleBuffer.CurrentStart + 1, TriangleBuffer.CurrentStart + 2,
                     TriangleBuffer.CurrentStart + 1, TriangleBuffer.CurrentStart + 3, TriangleBuffer.CurrentStart + 2 };
-
-                // When the buffer is full, what is already queued is drawn first, so that
-                // CurrentStart and the new indices stay valid in a buffer that has been emptied.
-                if (!TriangleBuffer.ContainsData(vertices.Length))
-                    DrawCurrentBuffer();
 
                 TriangleBuffer.DrawData(TriangleBuffer.GetCapacity(), vertices, indices, primitiveType.TriangleList, 4, 6, false);
             }
@@ -775,11 +770,11 @@ namespace devDept.Graphics
 
             if (buffered)
             {
-                int[] indices = new int[] { TriangleBuffer.CurrentStart, TriangleBuffer.CurrentStart + 1, TriangleBuffer.CurrentStart + 2,
-                    TriangleBuffer.CurrentStart + 1, TriangleBuffer.CurrentStart + 3, TriangleBuffer.CurrentStart + 2 };
-
                 if (!TriangleBuffer.ContainsData(vertices.Length))
                     DrawCurrentBuffer();
+
+                int[] indices = new int[] { TriangleBuffer.CurrentStart, TriangleBuffer.CurrentStart + 1, TriangleBuffer.CurrentStart + 2,
+                    TriangleBuffer.CurrentStart + 1, TriangleBuffer.CurrentStart + 3, TriangleBuffer.CurrentStart + 2 };
 
                 TriangleBuffer.DrawData(TriangleBuffer.GetCapacity(), vertices, indices, primitiveType.TriangleList, 4, 6, false);
             }
@@ -852,7 +847,7 @@ namespace devDept.Graphics
             // any leftover vertices past a multiple of 4 are ignored.
             int[] indices = new int[((count / 4) * 6)];
             int j = 0;
-            for (int i = 0; i < count; i += 4)
+            for (int i = 0; i + 3 < count; i += 4)
             {
                 // Each quad is split along the diagonal from corner 1 to corner 3, giving
                 // triangles 0-1-3 and 1-2-3.
