@@ -188,8 +188,8 @@ namespace devDept.Eyeshot.Control
                 psdlg.Document.DefaultPageSettings.Margins.Top =
                 psdlg.Document.DefaultPageSettings.Margins.Bottom = defaultMargins.Value;
 
-            // Without a dialog the call is treated as OK, so the metric conversion and document
-            // assignment below still run.
+            // Without a dialog the call is treated as OK, so the document assignment below still
+            // runs.
             DialogResult result;
             if (showDialog)
                 result = psdlg.ShowDialog();
@@ -210,9 +210,9 @@ namespace devDept.Eyeshot.Control
             else
             {
                 // On metric systems the margins are converted from display units to tenths of a
-                // millimetre after the dialog closes. This runs on every OK, including the
-                // no-dialog path.
-                if (RegionInfo.CurrentRegion.IsMetric)
+                // millimetre after the dialog closes. Without a dialog they were not changed, so
+                // they are left as they are.
+                if (showDialog && RegionInfo.CurrentRegion.IsMetric)
                     psdlg.Document.DefaultPageSettings.Margins = PrinterUnitConvert.Convert(psdlg.Document.DefaultPageSettings.Margins, PrinterUnit.Display, PrinterUnit.TenthsOfAMillimeter);
 
                 // The dialog's document is the same PagedPrintDocument, so this cast does not
@@ -472,10 +472,10 @@ namespace devDept.Eyeshot.Control
             {
                 PrinterSettings ps = new PrinterSettings();
 
-                // Sheet sizes are brought to millimetres. PaperSize values are in hundredths of an
-                // inch, yet they are divided by 100 below and compared to these figures directly.
-                double width = sheet.Width * Utility.GetLinearUnitsConversionFactor(sheet.Units, linearUnitsType.Millimeters);
-                double height = sheet.Height * Utility.GetLinearUnitsConversionFactor(sheet.Units, linearUnitsType.Millimeters);
+                // Sheet sizes are brought to inches, as PaperSize values in hundredths of an inch are
+                // divided by 100 below and compared to these figures directly.
+                double width = sheet.Width * Utility.GetLinearUnitsConversionFactor(sheet.Units, linearUnitsType.Millimeters) / 25.4;
+                double height = sheet.Height * Utility.GetLinearUnitsConversionFactor(sheet.Units, linearUnitsType.Millimeters) / 25.4;
                 double widthSize, heightSize;
                 double areaSheet = width * height;
                 double minDiffArea = double.MaxValue;
@@ -886,8 +886,9 @@ namespace devDept.Eyeshot.Control
                             }
                             break;
                         default:
-                            // WhenAll has finished, so any other status is unexpected.
-                            throw new ArgumentOutOfRangeException();
+                            // A unit started before setup threw may still be running; it is left
+                            // as it is, so the gate below is still released.
+                            break;
                     }
                 }
 
