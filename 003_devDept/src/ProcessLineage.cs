@@ -21,9 +21,10 @@ internal static class ProcessLineage
     public static string[] GetAncestorNames()
     {
         var names = new List<string>();
+        Process current = null;
         try
         {
-            Process current = Process.GetCurrentProcess();
+            current = Process.GetCurrentProcess();
             // The cap of 8 bounds the walk even if parent ids form a loop.
             for (int depth = 0; depth < 8; depth++)
             {
@@ -34,6 +35,7 @@ internal static class ProcessLineage
                     break;
 
                 names.Add(parent.ProcessName);
+                current.Dispose();
                 current = parent;
             }
         }
@@ -42,6 +44,11 @@ internal static class ProcessLineage
             // Opening handles or reading names of other processes can throw. The error is only
             // traced at verbose level, so callers never see an exception.
             devDept.LicenseManager.ajcu(StringTable.ubd(-570339912), TraceLevel.Verbose, ex, false);
+        }
+        finally
+        {
+            // Each process object walked past is released at once; the last one here.
+            current?.Dispose();
         }
         return names.ToArray();
     }
@@ -68,7 +75,10 @@ internal static class ProcessLineage
         // A parent that started after the child means the id was reused by an unrelated process,
         // so the chain stops here.
         if (parent.StartTime > process.StartTime)
+        {
+            parent.Dispose();
             return null;
+        }
 
         return parent;
     }
