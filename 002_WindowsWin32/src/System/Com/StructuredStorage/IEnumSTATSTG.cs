@@ -26,20 +26,20 @@ internal unsafe partial struct IEnumSTATSTG : IVTable<IEnumSTATSTG, IEnumSTATSTG
     }
 
     /// <inheritdoc cref="Next(uint, STATSTG*, uint*)" />
-    internal void Next(Span<STATSTG> rgelt, out uint pceltFetched)
+    internal HRESULT Next(Span<STATSTG> rgelt, out uint pceltFetched)
     {
         fixed (uint* pceltFetchedLocal = &pceltFetched)
         {
             fixed (STATSTG* rgeltLocal = &rgelt.GetPinnableReference())
-                Next((uint)rgelt.Length, rgeltLocal, pceltFetchedLocal);
+                return Next((uint)rgelt.Length, rgeltLocal, pceltFetchedLocal);
         }
     }
 
     /// <inheritdoc cref="Next(uint, STATSTG*, uint*)" />
-    internal void Next(Span<STATSTG> rgelt)
+    internal HRESULT Next(Span<STATSTG> rgelt)
     {
         fixed (STATSTG* rgeltLocal = &rgelt.GetPinnableReference())
-            Next((uint)rgelt.Length, rgeltLocal, null);
+            return Next((uint)rgelt.Length, rgeltLocal, null);
     }
 
     [UnmanagedCallersOnly(CallConvs = new Type[] { typeof(CallConvStdcall) })]
