@@ -646,7 +646,7 @@ public sealed class JobProcessingScheduler : IJobProcessingScheduler
         lock (_gate)
         {
             // Only one job pass runs at a time. Optimization also waits while any elevation still
-            // has metadata or cut lists pending or running.
+            // has metadata or cut lists pending or running, and labor while it has glass.
             if (_jobRunning || _job == null || _cache == null)
                 return null;
             if (AnyElevationBlocksOptimization_NoLock())
