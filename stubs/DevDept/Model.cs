@@ -1,4 +1,4 @@
-// Stand-in for the model types that the 003_devDept loader and document interfaces name (their
+// Stand-in for the model types that the DevDept loader and document interfaces name (their
 // sources are not in these files): type names only, and Element's two sort keys.
 
 /// <summary>A model element; PointSorter orders elements by maq (X), then mar (Y).</summary>

@@ -1,5 +1,5 @@
 // Stand-in for the devDept CAD engine's Size2D (the engine is not rebuilt): a type only, which
-// the page classes of 005_Translators and 006_devDept show.
+// the page classes of Translators and DevDeptD3D show.
 namespace devDept.Geometry;
 
 /// <summary>A width and height in the plane.</summary>

@@ -1,4 +1,4 @@
-// Stand-in for outside and obfuscated types that the 005_Translators fragments name but whose
+// Stand-in for outside and obfuscated types that the Translators fragments name but whose
 // sources are not in these files: type names only.
 
 internal interface pm

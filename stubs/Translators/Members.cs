@@ -1,4 +1,4 @@
-// Stand-in for obfuscated render types that 005_Translators fragments read from (their sources
+// Stand-in for obfuscated render types that Translators fragments read from (their sources
 // are not in these files): only the members the kept files use.
 
 /// <summary>The scene's vertex data, copied whole into the vertex structs.</summary>

@@ -1,4 +1,4 @@
-// Stand-in for devDept CAD engine types that the 003_devDept fragments name and stubs/devDept
+// Stand-in for devDept CAD engine types that the DevDept fragments name and stubs/devDept.Stubs
 // does not hold (the engine is not rebuilt): type names only, public where a public fragment
 // shows them.
 

@@ -1,4 +1,4 @@
-// Stand-in for outside and obfuscated types that the 003_devDept fragments name but whose
+// Stand-in for outside and obfuscated types that the DevDept fragments name but whose
 // sources are not in these files: type names only.
 
 /// <summary>Element type of LookupTables' slot sets.</summary>

@@ -1,4 +1,4 @@
-// Stand-in for outside and obfuscated types that 003_devDept fragments call into (their sources
+// Stand-in for outside and obfuscated types that DevDept fragments call into (their sources
 // are not in these files): only the members the kept files use.
 
 internal static class BitMath

@@ -1,4 +1,4 @@
-// Stand-in for outside types that the 001_part fragments name (their sources are not in these
+// Stand-in for outside types that the Part fragments name (their sources are not in these
 // files): type names only, and the two members EntrySorting's comparer calls.
 
 /// <summary>Field type of CallbackHost's slots.</summary>

@@ -1,4 +1,4 @@
-// Stand-in for obfuscated types that 006_devDept's Vector4F names (their sources are not in these
+// Stand-in for obfuscated types that DevDeptD3D's Vector4F names (their sources are not in these
 // files): only the members the kept file uses.
 
 /// <summary>Marker interface that Vector4F implements.</summary>
