@@ -37,6 +37,6 @@ internal struct LineVertexData : IMarshalable
 	public void LoadFrom(SceneData scene)
 	{
 		// Copies the whole struct from the scene, replacing every field at once.
-		this = scene.bse;
+		this = scene.LineVertex;
 	}
 }

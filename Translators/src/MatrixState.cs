@@ -27,10 +27,10 @@ internal struct MatrixState : IMatrixState
 	/// </summary>
 	public void LoadFrom(IRenderState state)
 	{
-		ViewMatrix = state.ebi();
-		ProjectionMatrix = state.ebg();
-		DepthBias = state.ebd;
-		DepthSlope = state.ebe;
-		DepthClamp = state.ebf;
+		ViewMatrix = state.GetViewMatrix();
+		ProjectionMatrix = state.GetProjectionMatrix();
+		DepthBias = state.DepthBias;
+		DepthSlope = state.DepthSlope;
+		DepthClamp = state.DepthClamp;
 	}
 }

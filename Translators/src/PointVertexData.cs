@@ -32,6 +32,6 @@ internal struct PointVertexData : IMarshalable
 	{
 		// Replaces the whole struct, so any field not present in the source value is overwritten
 		// too.
-		this = scene.bsh;
+		this = scene.PointVertex;
 	}
 }

@@ -28,10 +28,10 @@ internal struct StyleState : IMatrixState
 		Matrices.LoadFrom(state);
 		// Rebuilds the colour through an array. The Vector4 array constructor expects four
 		// components.
-		Color = new SharpDX.Vector4(state.ebm().ToArray());
+		Color = new SharpDX.Vector4(state.GetColor().ToArray());
 		LineWidth = state.LineWidth;
 		PointWidth = state.PointWidth;
-		ShadeMode = state.eba;
-		Transparency = state.ebb;
+		ShadeMode = state.ShadeMode;
+		Transparency = state.Transparency;
 	}
 }

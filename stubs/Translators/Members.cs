@@ -4,21 +4,21 @@
 /// <summary>The scene's vertex data, copied whole into the vertex structs.</summary>
 internal class SceneData
 {
-    internal LineVertexData bse;
+    internal LineVertexData LineVertex;
 
-    internal PointVertexData bsh;
+    internal PointVertexData PointVertex;
 }
 
 /// <summary>The render state that MatrixState loads its matrices and depth values from.</summary>
 internal interface IRenderState
 {
-    float ebd { get; }
+    float DepthBias { get; }
 
-    float ebe { get; }
+    float DepthSlope { get; }
 
-    float ebf { get; }
+    float DepthClamp { get; }
 
-    SharpDX.Matrix ebi();
+    SharpDX.Matrix GetViewMatrix();
 
-    SharpDX.Matrix ebg();
+    SharpDX.Matrix GetProjectionMatrix();
 }
