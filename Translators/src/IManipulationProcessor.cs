@@ -11,7 +11,7 @@ internal interface IManipulationProcessor : System.Runtime.InteropServices.ComTy
 	/// The getter and setter each take their own vtable slot in the declared order, which is why
 	/// properties sit between methods here.
 	/// </summary>
-	kh SupportedManipulations
+	MANIPULATION_PROCESSOR_MANIPULATIONS SupportedManipulations
 	{
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
 		get;

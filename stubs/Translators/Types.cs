@@ -33,7 +33,7 @@ internal class jy
 {
 }
 
-internal enum kh
+internal enum MANIPULATION_PROCESSOR_MANIPULATIONS
 {
 }
 
