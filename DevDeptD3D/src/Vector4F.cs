@@ -29,18 +29,18 @@ internal struct Vector4F : mn
     [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
     public float W;
 
-    public int __n4af358f0119a460435d9f20e()
+    public int GetByteSize()
     {
         // Marshal.SizeOf reports the unmanaged size, which covers the nested _XYZ as well as the
         // four floats, so native buffers must be sized from this value.
         return Marshal.SizeOf(this);
     }
 
-    public void __nd57a620aeec570aef7696576(mu source)
+    public void LoadFrom(mu source)
     {
         // The nested three-part value is loaded from the same source first.
-        this._XYZ.__nd57a620aeec570aef7696576(source);
-        this.X = source.dpm;
+        this._XYZ.LoadFrom(source);
+        this.X = source.X;
         this.Y = source.Y;
         this.Z = source.Z;
         this.W = source.W;

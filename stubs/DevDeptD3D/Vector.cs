@@ -6,10 +6,10 @@ internal interface mn
 {
 }
 
-/// <summary>The source that Vector4F loads from: dpm is the X component.</summary>
+/// <summary>The source that Vector4F loads its components from.</summary>
 internal class mu
 {
-    internal float dpm;
+    internal float X;
     internal float Y;
     internal float Z;
     internal float W;
@@ -18,7 +18,7 @@ internal class mu
 /// <summary>The three-part value nested in Vector4F.</summary>
 internal struct Vector3F
 {
-    public void __nd57a620aeec570aef7696576(mu source)
+    public void LoadFrom(mu source)
     {
     }
 }

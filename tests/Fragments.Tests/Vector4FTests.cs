@@ -7,7 +7,7 @@ public class Vector4FTests
     {
         var vector = new Vector4F();
 
-        vector.__nd57a620aeec570aef7696576(new mu { dpm = 1, Y = 2, Z = 3, W = 4 });
+        vector.LoadFrom(new mu { X = 1, Y = 2, Z = 3, W = 4 });
 
         Assert.Equal((1f, 2f, 3f, 4f), (vector.X, vector.Y, vector.Z, vector.W));
     }
