@@ -491,15 +491,15 @@ namespace devDept.Graphics
             // Each point becomes 7 floats: xyz, rgb scaled from 0–255 down to 0–1, and alpha set
             // to 1. Colors are read as 3 bytes per point.
             float[] vertices = new float[count * 7];
-            int uj = first * 3;
+            int i = first * 3;
             int j = first * 3;
             int s = 0;
             for (int vi = 0; vi < count; vi++)
             {
                 // write the data on the vertex buffer
-                vertices[s++] = points[uj++];
-                vertices[s++] = points[uj++];
-                vertices[s++] = points[uj++];
+                vertices[s++] = points[i++];
+                vertices[s++] = points[i++];
+                vertices[s++] = points[i++];
                 vertices[s++] = (float)colors[j++] / 255;
                 vertices[s++] = (float)colors[j++] / 255;
                 vertices[s++] = (float)colors[j++] / 255;
@@ -512,7 +512,7 @@ namespace devDept.Graphics
         public override void DrawPointsWithColorsRGBAIndeterminate(float[] points, byte[] colors, int first, int count)
         {
             float[] vertices = new float[count * 7];
-            int uj = first * 3;
+            int i = first * 3;
             // RGBA colors take 4 bytes per point, so the color read position starts at first * 4.
             // For example, first = 2 starts at byte 8.
             int j = first * 4;
@@ -520,9 +520,9 @@ namespace devDept.Graphics
             for (int vi = 0; vi < count; vi++)
             {
                 // write the data on the vertex buffer
-                vertices[s++] = points[uj++];
-                vertices[s++] = points[uj++];
-                vertices[s++] = points[uj++];
+                vertices[s++] = points[i++];
+                vertices[s++] = points[i++];
+                vertices[s++] = points[i++];
                 vertices[s++] = (float)colors[j++] / 255;
                 vertices[s++] = (float)colors[j++] / 255;
                 vertices[s++] = (float)colors[j++] / 255;
@@ -534,7 +534,7 @@ namespace devDept.Graphics
         public override void DrawPointsWithColorIntensitiesIndeterminate(float[] points, byte[] colors, int first, int count)
         {
             float[] vertices = new float[count * 7];
-            int uj = first * 3;
+            int i = first * 3;
             // One intensity byte per point is copied into r, g and b, giving a gray value. The
             // index only moves on after the third channel.
             int j = first;
@@ -542,9 +542,9 @@ namespace devDept.Graphics
             for (int vi = 0; vi < count; vi++)
             {
                 // write the data on the vertex buffer
-                vertices[s++] = points[uj++];
-                vertices[s++] = points[uj++];
-                vertices[s++] = points[uj++];
+                vertices[s++] = points[i++];
+                vertices[s++] = points[i++];
+                vertices[s++] = points[i++];
                 vertices[s++] = (float)colors[j] / 255;
                 vertices[s++] = (float)colors[j] / 255;
                 vertices[s++] = (float)colors[j++] / 255;
