@@ -30,9 +30,9 @@ internal unsafe partial struct IUIRibbon : IVTable<IUIRibbon, IUIRibbon.Vtbl>, I
         {
             // The GUID is pinned for the same reason: the pointer overload reads the IID through a
             // raw address.
-            fixed (global::System.Guid* pThis = &riid)
+            fixed (global::System.Guid* riid2 = &riid)
             {
-                return QueryInterface(pThis, ppvObject2);
+                return QueryInterface(riid2, ppvObject2);
             }
         }
     }
