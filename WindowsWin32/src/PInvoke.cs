@@ -288,8 +288,7 @@ namespace Windows.Win32 {
                 {
                     fixed (global::System.Guid* rclsidLocal = &rclsid)
                     {
-                        var __result = CoCreateInstance(rclsidLocal, pUnkOuter, dwClsContext, riidLocal, ppvLocal);
-                        return __result;
+                        return CoCreateInstance(rclsidLocal, pUnkOuter, dwClsContext, riidLocal, ppvLocal);
                     }
                 }
             }
@@ -301,8 +300,7 @@ namespace Windows.Win32 {
         {
             fixed (global::Windows.Win32.System.Com.StructuredStorage.PROPVARIANT* pvarLocal = &pvar)
             {
-                var __result = PropVariantClear(pvarLocal);
-                return __result;
+                return PropVariantClear(pvarLocal);
             }
         }
         
@@ -349,8 +347,7 @@ namespace Windows.Win32 {
             // inside this block. A null string passes a null pointer.
             fixed (char* lpTypeLocal = lpType)
             {
-                var __result = EnumResourceNames(hModule, (Windows.Win32.Foundation.PCWSTR)lpTypeLocal, lpEnumFunc, lParam);
-                return __result;
+                return EnumResourceNames(hModule, (Windows.Win32.Foundation.PCWSTR)lpTypeLocal, lpEnumFunc, lParam);
             }
         }
         
@@ -371,8 +368,7 @@ namespace Windows.Win32 {
             {
                 // hFile is always passed as default (null) here, so only dwFlags changes how the
                 // library is loaded.
-                var __result = LoadLibraryEx((global::Windows.Win32.Foundation.PCWSTR)lpLibFileNameLocal, hFile: default, dwFlags);
-                return __result;
+                return LoadLibraryEx((global::Windows.Win32.Foundation.PCWSTR)lpLibFileNameLocal, hFile: default, dwFlags);
             }
         }
         
@@ -394,8 +390,7 @@ namespace Windows.Win32 {
             {
                 fixed (char* lpNameLocal = lpName)
                 {
-                    var __result = FindResource(hModule, (Windows.Win32.Foundation.PCWSTR)lpNameLocal, (Windows.Win32.Foundation.PCWSTR)lpTypeLocal);
-                    return __result;
+                    return FindResource(hModule, (Windows.Win32.Foundation.PCWSTR)lpNameLocal, (Windows.Win32.Foundation.PCWSTR)lpTypeLocal);
                 }
             }
         }
@@ -445,8 +440,7 @@ namespace Windows.Win32 {
             // For an empty span the pinned pointer is null.
             fixed (char* lpBufferLocal = &lpBuffer.GetPinnableReference())
             {
-                var __result = LoadString(hInstance, uID, (global::Windows.Win32.Foundation.PWSTR)lpBufferLocal, cchBufferMax);
-                return __result;
+                return LoadString(hInstance, uID, (global::Windows.Win32.Foundation.PWSTR)lpBufferLocal, cchBufferMax);
             }
         }
         
@@ -465,8 +459,7 @@ namespace Windows.Win32 {
         {
             fixed (char* nameLocal = name)
             {
-                var __result = LoadImage(hInst, (Windows.Win32.Foundation.PCWSTR)nameLocal, type, cx, cy, fuLoad);
-                return __result;
+                return LoadImage(hInst, (Windows.Win32.Foundation.PCWSTR)nameLocal, type, cx, cy, fuLoad);
             }
         }
         
@@ -492,8 +485,7 @@ namespace Windows.Win32 {
         {
             fixed (global::Windows.Win32.System.Com.SAFEARRAY** ppsaOutLocal = &ppsaOut)
             {
-                var __result = SafeArrayCopy(psa, ppsaOutLocal);
-                return __result;
+                return SafeArrayCopy(psa, ppsaOutLocal);
             }
         }
         
@@ -506,8 +498,7 @@ namespace Windows.Win32 {
         {
             fixed (global::Windows.Win32.System.Com.SAFEARRAYBOUND* rgsaboundLocal = &rgsabound)
             {
-                var __result = SafeArrayCreate(vt, cDims, rgsaboundLocal);
-                return __result;
+                return SafeArrayCreate(vt, cDims, rgsaboundLocal);
             }
         }
         
@@ -516,8 +507,7 @@ namespace Windows.Win32 {
         {
             fixed (int* plLboundLocal = &plLbound)
             {
-                var __result = SafeArrayGetLBound(psa, nDim, plLboundLocal);
-                return __result;
+                return SafeArrayGetLBound(psa, nDim, plLboundLocal);
             }
         }
         
@@ -526,8 +516,7 @@ namespace Windows.Win32 {
         {
             fixed (int* plUboundLocal = &plUbound)
             {
-                var __result = SafeArrayGetUBound(psa, nDim, plUboundLocal);
-                return __result;
+                return SafeArrayGetUBound(psa, nDim, plUboundLocal);
             }
         }
         
@@ -540,8 +529,7 @@ namespace Windows.Win32 {
         {
             fixed (int* rgIndicesLocal = &rgIndices)
             {
-                var __result = SafeArrayGetElement(psa, rgIndicesLocal, pv);
-                return __result;
+                return SafeArrayGetElement(psa, rgIndicesLocal, pv);
             }
         }
         
@@ -550,8 +538,7 @@ namespace Windows.Win32 {
         {
             fixed (global::Windows.Win32.System.Variant.VARENUM* pvtLocal = &pvt)
             {
-                var __result = SafeArrayGetVartype(psa, pvtLocal);
-                return __result;
+                return SafeArrayGetVartype(psa, pvtLocal);
             }
         }
         
@@ -563,8 +550,7 @@ namespace Windows.Win32 {
         {
             fixed (int* rgIndicesLocal = &rgIndices)
             {
-                var __result = SafeArrayPutElement(psa, rgIndicesLocal, pv);
-                return __result;
+                return SafeArrayPutElement(psa, rgIndicesLocal, pv);
             }
         }
         
@@ -576,8 +562,7 @@ namespace Windows.Win32 {
         {
             fixed (global::Windows.Win32.System.Com.SAFEARRAYBOUND* psaboundNewLocal = &psaboundNew)
             {
-                var __result = SafeArrayRedim(psa, psaboundNewLocal);
-                return __result;
+                return SafeArrayRedim(psa, psaboundNewLocal);
             }
         }
         
@@ -590,8 +575,7 @@ namespace Windows.Win32 {
         {
             fixed (global::System.Guid* rguidLocal = &rguid)
             {
-                var __result = LoadRegTypeLib(rguidLocal, wVerMajor, wVerMinor, lcid, pptlib);
-                return __result;
+                return LoadRegTypeLib(rguidLocal, wVerMajor, wVerMinor, lcid, pptlib);
             }
         }
         
@@ -614,8 +598,7 @@ namespace Windows.Win32 {
         {
             fixed (void** ppvBitsLocal = &ppvBits)
             {
-                var __result = CreateDIBSection(hdc, pbmi, usage, ppvBitsLocal, hSection, offset);
-                return __result;
+                return CreateDIBSection(hdc, pbmi, usage, ppvBitsLocal, hSection, offset);
             }
         }
         
@@ -644,8 +627,7 @@ namespace Windows.Win32 {
             // the size needed.
             fixed (byte* pvLocal = &pv.GetPinnableReference())
             {
-                var __result = GetObject(h, pv.Length, pvLocal);
-                return __result;
+                return GetObject(h, pv.Length, pvLocal);
             }
         }
         
@@ -672,8 +654,7 @@ namespace Windows.Win32 {
                     // count of 0.
                     fixed (global::Windows.Win32.Foundation.PCWSTR* prgszLocal1 = prgszLocal)
                     {
-                        var __result = InitPropVariantFromStringVector(prgszLocal1, (uint)prgsz.Length, ppropvarLocal);
-                        return __result;
+                        return InitPropVariantFromStringVector(prgszLocal1, (uint)prgsz.Length, ppropvarLocal);
                     }
                 }
             }
@@ -699,8 +680,7 @@ namespace Windows.Win32 {
                 // An empty span pins to null, and its zero length is passed as the element count.
                 fixed (uint* prgnLocal = &prgn.GetPinnableReference())
                 {
-                    var __result = InitPropVariantFromUInt32Vector(prgnLocal, (uint)prgn.Length, ppropvarLocal);
-                    return __result;
+                    return InitPropVariantFromUInt32Vector(prgnLocal, (uint)prgn.Length, ppropvarLocal);
                 }
             }
         }
@@ -717,8 +697,7 @@ namespace Windows.Win32 {
             {
                 fixed (global::Windows.Win32.System.Com.StructuredStorage.PROPVARIANT* propvarLocal = &propvar)
                 {
-                    var __result = PropVariantToStringAlloc(propvarLocal, ppszOutLocal);
-                    return __result;
+                    return PropVariantToStringAlloc(propvarLocal, ppszOutLocal);
                 }
             }
         }
@@ -737,8 +716,7 @@ namespace Windows.Win32 {
                 {
                     fixed (global::Windows.Win32.System.Com.StructuredStorage.PROPVARIANT* propvarLocal = &propvar)
                     {
-                        var __result = PropVariantToStringVectorAlloc(propvarLocal, pprgszLocal, pcElemLocal);
-                        return __result;
+                        return PropVariantToStringVectorAlloc(propvarLocal, pprgszLocal, pcElemLocal);
                     }
                 }
             }
@@ -758,8 +736,7 @@ namespace Windows.Win32 {
                 {
                     fixed (global::Windows.Win32.System.Com.StructuredStorage.PROPVARIANT* propvarLocal = &propvar)
                     {
-                        var __result = PropVariantToUInt32VectorAlloc(propvarLocal, pprgnLocal, pcElemLocal);
-                        return __result;
+                        return PropVariantToUInt32VectorAlloc(propvarLocal, pprgnLocal, pcElemLocal);
                     }
                 }
             }

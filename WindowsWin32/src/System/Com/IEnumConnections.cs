@@ -63,8 +63,7 @@ internal unsafe partial struct IEnumConnections : IVTable<IEnumConnections, IEnu
         fixed (void** local_ppvObject = &ppvObject)
         fixed (global::System.Guid* local_riid = &riid)
         {
-            HRESULT __result = this.QueryInterface(local_riid, local_ppvObject);
-            return __result;
+            return this.QueryInterface(local_riid, local_ppvObject);
         }
     }
 

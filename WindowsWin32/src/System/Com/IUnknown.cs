@@ -30,8 +30,7 @@ internal partial struct IUnknown : global::Windows.Win32.System.Com.IComIID
         fixed (void** local_ppvObject = &ppvObject)
         fixed (global::System.Guid* local_riid = &riid)
         {
-            global::Windows.Win32.Foundation.HRESULT __result = this.QueryInterface(local_riid, local_ppvObject);
-            return __result;
+            return this.QueryInterface(local_riid, local_ppvObject);
 
         }
     }
