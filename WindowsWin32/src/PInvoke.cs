@@ -263,14 +263,11 @@ namespace Windows.Win32 {
         internal static unsafe global::Windows.Win32.Foundation.HRESULT CoCreateInstance<T>(in global::System.Guid rclsid, global::Windows.Win32.System.Com.IUnknown* pUnkOuter, global::Windows.Win32.System.Com.CLSCTX dwClsContext, out T* ppv)
             where T : unmanaged
         {
-            global::Windows.Win32.System.Com.IUnknown* pUnkOuterLocal = pUnkOuter;
-            global::Windows.Win32.System.Com.CLSCTX dwClsContextLocal = dwClsContext;
-            
             void* ppvLocal;
             global::System.Guid guid = typeof(T).GUID;
             // This resolves to the in-Guid overload below, which pins both GUIDs and the out slot
             // for the duration of the native call.
-            var __result = CoCreateInstance(rclsid, pUnkOuterLocal, dwClsContextLocal, guid, out ppvLocal);
+            var __result = CoCreateInstance(rclsid, pUnkOuter, dwClsContext, guid, out ppvLocal);
             // The pointer is cast even when the call fails. Check the HRESULT before using ppv.
             ppv = (T*)ppvLocal;
             return __result;
