@@ -1,20 +1,39 @@
 using devDept.Geometry;
 
-namespace FendeVio.Core.Fabrication;
+using System;
 
-/// <summary>Fabrication end treatment — square or a mitre at an angle.</summary>
-public sealed class FabricationEndCut
+namespace FendeVio.Core.Fabrication
 {
-    /// <summary>A square end.</summary>
-    public static FabricationEndCut Square { get; } = new(FabricationEndKind.Square, 0d);
-
-    public FabricationEndCut(FabricationEndKind kind, double angleDegrees)
+    /// <summary>
+    /// Pure geometry behind <see cref="FabricationEndCut"/> — the unit normal of a
+    /// raked end plane, and the helpers to build one.
+    /// </summary>
+    public static class FabricationEndGeometry
     {
-        Kind = kind;
-        AngleDegrees = angleDegrees;
+        /// <summary>
+        /// Unit outward normal of a raked end plane.
+        /// <list type="bullet">
+        /// <item><paramref name="atStart"/> — normal = (0, sin θ, −cos θ).</item>
+        /// <item>otherwise — the negation, (0, −sin θ, cos θ).</item>
+        /// </list>
+        /// θ is <paramref name="angleDegrees"/> converted to radians.</summary>
+        public static Vector3D OutwardNormal(bool atStart, double angleDegrees)
+        {
+            // Example: 45° gives a start normal of about (0, 0.707, −0.707).
+            var theta = angleDegrees * Math.PI / 180.0;
+            var sin   = Math.Sin(theta);
+            var cos   = Math.Cos(theta);
+            return atStart ? Unit(0.0, sin, -cos) : Unit(0.0, -sin, cos);
+        }
+
+        /// <summary>(x, y, z) as a unit vector; left unchanged when its length is
+        /// effectively zero.</summary>
+        public static Vector3D Unit(double x, double y, double z)
+        {
+            var v = new Vector3D(x, y, z);
+            // A near-zero vector is returned as it is instead of being divided by its tiny length.
+            if (v.Length > 1e-12) v.Normalize();
+            return v;
+        }
     }
-
-    public FabricationEndKind Kind { get; }
-
-    public double AngleDegrees { get; }
 }
