@@ -131,16 +131,16 @@ public sealed class JobProcessingScheduler : IJobProcessingScheduler
 
         // Stages run up to 50; after the BeginAfterStage bump, a StartAtStage of 50 with
         // BeginAfterStage set becomes 51 and is rejected here.
-        if (startStage > 50)
+        if (startStage > JobProcessingPipeline.PIPELINE_STAGE_MARKUP)
             throw new ArgumentException($"Invalid target stage '{startStage}'.", nameof(request));
 
         // A null result means the start stage is past every per-elevation step, so only the job
         // pass runs. For example, StartAtStage 20 with BeginAfterStage set becomes 21, which maps
         // to FromGlass.
         var elevationWork = ElevationWorkForStage(startStage);
-        var needsCutList = startStage <= 30;
-        var needsGlass = startStage <= 40;
-        var needsOperable = startStage <= 50;
+        var needsCutList = startStage <= JobProcessingPipeline.PIPELINE_STAGE_OPTIMIZATION;
+        var needsGlass = startStage <= JobProcessingPipeline.PIPELINE_STAGE_LABOR;
+        var needsOperable = startStage <= JobProcessingPipeline.PIPELINE_STAGE_MARKUP;
         // Only work that rewrites cut lists invalidates a running optimization. Glass-only or
         // operable-only changes let the current job pass finish.
         var supersedesJobPass = elevationWork == PendingWork.Full
@@ -992,13 +992,13 @@ public sealed class JobProcessingScheduler : IJobProcessingScheduler
     /// </summary>
     private static PendingWork? ElevationWorkForStage(int stage)
     {
-        if (stage <= 10)
+        if (stage <= JobProcessingPipeline.PIPELINE_STAGE_METADATA)
             return PendingWork.Full;
-        if (stage <= 20)
+        if (stage <= JobProcessingPipeline.PIPELINE_STAGE_CUTLIST_GENERATION)
             return PendingWork.FromCutList;
-        if (stage <= 25)
+        if (stage <= JobProcessingPipeline.PIPELINE_STAGE_GLASSLIST_GENERATION)
             return PendingWork.FromGlass;
-        if (stage <= 26)
+        if (stage <= JobProcessingPipeline.PIPELINE_STAGE_OPERABLEWINDOWLIST_GENERATION)
             return PendingWork.FromOperable;
         return null;
     }
