@@ -1,5 +1,6 @@
 using FendeVio.Core.Metadata;
 using FendeVio.Core.Metadata.Generators;
+using FendeVio.Core.Processing.JobAlerts;
 using FendeVio.Models;
 using FendeVio.Models.Assemblies;
 using FendeVio.Models.Commands;
@@ -89,7 +90,7 @@ public class CutListGenerator : ICutListGenerator
         {
             _errorList.TryAddDistinctError(
                 elevationId,
-                "JOB_002",
+                JobError.PartNumberMissing,
                 ErrorSeverity.Error,
                 componentName,
                 new object[] { componentName });
@@ -100,7 +101,7 @@ public class CutListGenerator : ICutListGenerator
         {
             _errorList.TryAddDistinctError(
                 elevationId,
-                "JOB_001",
+                JobError.PartNotInJob,
                 ErrorSeverity.Error,
                 $"{partNumber}|{componentName}",
                 new object[] { partNumber, componentName });
@@ -316,7 +317,7 @@ public class CutListGenerator : ICutListGenerator
                         }
                         else
                         {
-                            _errorList.TryAddDistinctError(elevation.Id, "FRAME-08", ErrorSeverity.Error, "Frame Perimeter", new object[] { part.PartNumber, "Frame Perimeter", PartHandling.Measured.ToString(), jobPart.Handling.ToString() });
+                            _errorList.TryAddDistinctError(elevation.Id, FrameAlerts.ComponentPartIsWrongHandlingType, ErrorSeverity.Error, "Frame Perimeter", new object[] { part.PartNumber, "Frame Perimeter", PartHandling.Measured.ToString(), jobPart.Handling.ToString() });
                         }
                     }
                 }
@@ -489,7 +490,7 @@ public class CutListGenerator : ICutListGenerator
             {
                 _errorList.TryAddDistinctError(
                     elevation.Id,
-                    "FRAME-08",
+                    FrameAlerts.ComponentPartIsWrongHandlingType,
                     ErrorSeverity.Error,
                     "Glazing Gasket",
                     new object[] { jobPart.PartNumber, "Glazing Gasket", PartHandling.Measured.ToString(), jobPart.Handling.ToString() });
@@ -519,13 +520,13 @@ public class CutListGenerator : ICutListGenerator
         {
             if (!jobParts.TryGetValue(edge.GlazingOption.SettingBlock, out var part))
             {
-                _errorList.TryAddDistinctError(elevation.Id, "JOB_001", ErrorSeverity.Error, $"{edge.GlazingOption.SettingBlock}|GlazingOption.SettingBlock", new object[] { edge.GlazingOption.SettingBlock, "GlazingOption.SettingBlock" });
+                _errorList.TryAddDistinctError(elevation.Id, JobError.PartNotInJob, ErrorSeverity.Error, $"{edge.GlazingOption.SettingBlock}|GlazingOption.SettingBlock", new object[] { edge.GlazingOption.SettingBlock, "GlazingOption.SettingBlock" });
                 return;
             }
 
             if (part.Handling != PartHandling.Counted)
             {
-                _errorList.TryAddDistinctError(elevation.Id, "FRAME-08", ErrorSeverity.Error, "GlazingOption.SettingBlock", new object[] { part.PartNumber, "GlazingOption.SettingBlock", PartHandling.Counted.ToString(), part.Handling.ToString() });
+                _errorList.TryAddDistinctError(elevation.Id, FrameAlerts.ComponentPartIsWrongHandlingType, ErrorSeverity.Error, "GlazingOption.SettingBlock", new object[] { part.PartNumber, "GlazingOption.SettingBlock", PartHandling.Counted.ToString(), part.Handling.ToString() });
                 return;
             }
 
@@ -549,13 +550,13 @@ public class CutListGenerator : ICutListGenerator
         {
             if (!jobParts.TryGetValue(edge.GlazingOption.SettingChair, out var part))
             {
-                _errorList.TryAddDistinctError(elevation.Id, "JOB_001", ErrorSeverity.Error, $"{edge.GlazingOption.SettingChair}|GlazingOption.SettingChair", new object[] { edge.GlazingOption.SettingChair, "GlazingOption.SettingChair" });
+                _errorList.TryAddDistinctError(elevation.Id, JobError.PartNotInJob, ErrorSeverity.Error, $"{edge.GlazingOption.SettingChair}|GlazingOption.SettingChair", new object[] { edge.GlazingOption.SettingChair, "GlazingOption.SettingChair" });
                 return;
             }
 
             if (part.Handling != PartHandling.Counted)
             {
-                _errorList.TryAddDistinctError(elevation.Id, "FRAME-08", ErrorSeverity.Error, "GlazingOption.SettingChair", new object[] { part.PartNumber, "GlazingOption.SettingChair", PartHandling.Counted.ToString(), part.Handling.ToString() });
+                _errorList.TryAddDistinctError(elevation.Id, FrameAlerts.ComponentPartIsWrongHandlingType, ErrorSeverity.Error, "GlazingOption.SettingChair", new object[] { part.PartNumber, "GlazingOption.SettingChair", PartHandling.Counted.ToString(), part.Handling.ToString() });
                 return;
             }
 
@@ -603,11 +604,11 @@ public class CutListGenerator : ICutListGenerator
         {
             if (!jobParts.TryGetValue(go.InteriorAdaptor, out var interiorAdaptor))
             {
-                _errorList.TryAddDistinctError(elevation.Id, "JOB_001", ErrorSeverity.Error, $"{go.InteriorAdaptor}|Interior Adapter", new object[] { go.InteriorAdaptor, "Interior Adapter" });
+                _errorList.TryAddDistinctError(elevation.Id, JobError.PartNotInJob, ErrorSeverity.Error, $"{go.InteriorAdaptor}|Interior Adapter", new object[] { go.InteriorAdaptor, "Interior Adapter" });
             }
             else if (interiorAdaptor.Handling != PartHandling.Optimized)
             {
-                _errorList.TryAddDistinctError(elevation.Id, "FRAME-08", ErrorSeverity.Error, "Interior Adapter", new object[] { interiorAdaptor.DisplayPartNumber, "Interior Adapter", PartHandling.Optimized.ToString(), interiorAdaptor.Handling.ToString() });
+                _errorList.TryAddDistinctError(elevation.Id, FrameAlerts.ComponentPartIsWrongHandlingType, ErrorSeverity.Error, "Interior Adapter", new object[] { interiorAdaptor.DisplayPartNumber, "Interior Adapter", PartHandling.Optimized.ToString(), interiorAdaptor.Handling.ToString() });
             }
             else
             {
@@ -630,14 +631,14 @@ public class CutListGenerator : ICutListGenerator
         {
             if (!jobParts.TryGetValue(go.ExteriorAdaptor, out var exteriorAdaptor))
             {
-                _errorList.TryAddDistinctError(elevation.Id, "JOB_001", ErrorSeverity.Error, $"{go.ExteriorAdaptor}|Exterior Adapter", new object[] { go.ExteriorAdaptor, "Exterior Adapter" });
+                _errorList.TryAddDistinctError(elevation.Id, JobError.PartNotInJob, ErrorSeverity.Error, $"{go.ExteriorAdaptor}|Exterior Adapter", new object[] { go.ExteriorAdaptor, "Exterior Adapter" });
                 // An interior adaptor already added for this edge stays in the list when the
                 // exterior part is missing or has the wrong handling.
                 return;
             }
             if (exteriorAdaptor.Handling != PartHandling.Optimized)
             {
-                _errorList.TryAddDistinctError(elevation.Id, "FRAME-08", ErrorSeverity.Error, "Exterior Adapter", new object[] { exteriorAdaptor.DisplayPartNumber, "Exterior Adapter", PartHandling.Optimized.ToString(), exteriorAdaptor.Handling.ToString() });
+                _errorList.TryAddDistinctError(elevation.Id, FrameAlerts.ComponentPartIsWrongHandlingType, ErrorSeverity.Error, "Exterior Adapter", new object[] { exteriorAdaptor.DisplayPartNumber, "Exterior Adapter", PartHandling.Optimized.ToString(), exteriorAdaptor.Handling.ToString() });
                 return;
             }
 
@@ -683,7 +684,7 @@ public class CutListGenerator : ICutListGenerator
         {
             if (!jobParts.TryGetValue(glazingOption.InteriorGasket, out var part))
             {
-                _errorList.TryAddDistinctError(elevation.Id, "JOB_001", ErrorSeverity.Error, $"{glazingOption.InteriorGasket}|Interior Gasket", new object[] { glazingOption.InteriorGasket, "Interior Gasket" });
+                _errorList.TryAddDistinctError(elevation.Id, JobError.PartNotInJob, ErrorSeverity.Error, $"{glazingOption.InteriorGasket}|Interior Gasket", new object[] { glazingOption.InteriorGasket, "Interior Gasket" });
                 // A missing interior gasket part returns early, so the exterior gasket for this
                 // edge is skipped as well.
                 return;
@@ -691,7 +692,7 @@ public class CutListGenerator : ICutListGenerator
 
             if (part.Handling != PartHandling.Measured)
             {
-                _errorList.TryAddDistinctError(elevation.Id, "FRAME-08", ErrorSeverity.Error, null, new object[] { part.DisplayPartNumber, "Interior Gasket", PartHandling.Measured.ToString(), part.Handling.ToString() });
+                _errorList.TryAddDistinctError(elevation.Id, FrameAlerts.ComponentPartIsWrongHandlingType, ErrorSeverity.Error, null, new object[] { part.DisplayPartNumber, "Interior Gasket", PartHandling.Measured.ToString(), part.Handling.ToString() });
             }
             else
             {
@@ -704,12 +705,12 @@ public class CutListGenerator : ICutListGenerator
         {
             if (!jobParts.TryGetValue(glazingOption.ExteriorGasket, out var part))
             {
-                _errorList.TryAddDistinctError(elevation.Id, "JOB_001", ErrorSeverity.Error, $"{glazingOption.ExteriorGasket}|Exterior Gasket", new object[] { glazingOption.ExteriorGasket, "Exterior Gasket" });
+                _errorList.TryAddDistinctError(elevation.Id, JobError.PartNotInJob, ErrorSeverity.Error, $"{glazingOption.ExteriorGasket}|Exterior Gasket", new object[] { glazingOption.ExteriorGasket, "Exterior Gasket" });
                 return;
             }
             if (part.Handling != PartHandling.Measured)
             {
-                _errorList.TryAddDistinctError(elevation.Id, "FRAME-08", ErrorSeverity.Error, null, new object[] { part.DisplayPartNumber, "Exterior Gasket", PartHandling.Measured.ToString(), part.Handling.ToString() });
+                _errorList.TryAddDistinctError(elevation.Id, FrameAlerts.ComponentPartIsWrongHandlingType, ErrorSeverity.Error, null, new object[] { part.DisplayPartNumber, "Exterior Gasket", PartHandling.Measured.ToString(), part.Handling.ToString() });
                 return;
             }
             var miscPart = CreateLinealMiscPart(part.PartNumber, length);
@@ -974,7 +975,7 @@ public class CutListGenerator : ICutListGenerator
             // reported and the part is skipped.
             if (partInfo.Handling != PartHandling.Counted && (sp.ExactLength == null || sp.ExactLength <= 0))
             {
-                _errorList.TryAddDistinctError(elevationMetadata.ElevationId, "CUT-03", ErrorSeverity.Error, sp.PartNumber + "|" + assemblyName + ".SpliceParts", new object[] { sp.PartNumber, assemblyName + ".SpliceParts" });
+                _errorList.TryAddDistinctError(elevationMetadata.ElevationId, CutGenerationAlert.SplicePartHasNoExactLength, ErrorSeverity.Error, sp.PartNumber + "|" + assemblyName + ".SpliceParts", new object[] { sp.PartNumber, assemblyName + ".SpliceParts" });
                 continue;
             }
 
@@ -1601,7 +1602,7 @@ public class CutListGenerator : ICutListGenerator
                     }
                     else
                     {
-                        _errorList.TryAddDistinctError(elevationId, "ENTRANCE-09", ErrorSeverity.Error, $"{part.PartNumber}|{AccessoryType.DoorFrame}|{panelEntrance.PanelNumber}", new object[] { part.PartNumber, AccessoryType.DoorFrame.ToString(), panelEntrance.PanelNumber, PartHandling.Counted.ToString(), partInfo.Handling.ToString() });
+                        _errorList.TryAddDistinctError(elevationId, EntranceAlerts.DoorFrameWrongHandlingType, ErrorSeverity.Error, $"{part.PartNumber}|{AccessoryType.DoorFrame}|{panelEntrance.PanelNumber}", new object[] { part.PartNumber, AccessoryType.DoorFrame.ToString(), panelEntrance.PanelNumber, PartHandling.Counted.ToString(), partInfo.Handling.ToString() });
                         continue;
                     }
                 }
@@ -1744,7 +1745,7 @@ public class CutListGenerator : ICutListGenerator
                     }
                     else
                     {
-                        _errorList.TryAddDistinctError(elevationId, "ENTRANCE-10", ErrorSeverity.Error, $"{part.PartNumber}|{accList.Type}|{panelEntrance.PanelNumber}", new object[] { part.PartNumber, accList.Type.ToString(), panelEntrance.PanelNumber, PartHandling.Counted.ToString(), partInfo.Handling.ToString() });
+                        _errorList.TryAddDistinctError(elevationId, EntranceAlerts.DoorLeafWrongHandlingType, ErrorSeverity.Error, $"{part.PartNumber}|{accList.Type}|{panelEntrance.PanelNumber}", new object[] { part.PartNumber, accList.Type.ToString(), panelEntrance.PanelNumber, PartHandling.Counted.ToString(), partInfo.Handling.ToString() });
                         continue;
                     }
                 }
@@ -1907,7 +1908,7 @@ public class CutListGenerator : ICutListGenerator
                 {
                     if (bulkheadSettings != FillerAlongBulkheadSettings.Remove)
                     {
-                        ReportMissingFiller(elevationId, doorFrame, entrancePanelNumber, flatDepthMismatch, isLeftSide, true, "ENTRANCE-07", entrancePanelNumber);
+                        ReportMissingFiller(elevationId, doorFrame, entrancePanelNumber, flatDepthMismatch, isLeftSide, true, EntranceAlerts.DoorJambHasNoFlatFillerAssembly, entrancePanelNumber);
                     }
                     // With no neighbour and no flat filler, the whole side is abandoned, so later
                     // runs on this jamb are not filled either.
@@ -1938,7 +1939,7 @@ public class CutListGenerator : ICutListGenerator
                         {
                             if (flatFillerAssembly == null)
                             {
-                                ReportMissingFiller(elevationId, doorFrame, entrancePanelNumber, flatDepthMismatch, isLeftSide, true, "ENTRANCE-07", entrancePanelNumber);
+                                ReportMissingFiller(elevationId, doorFrame, entrancePanelNumber, flatDepthMismatch, isLeftSide, true, EntranceAlerts.DoorJambHasNoFlatFillerAssembly, entrancePanelNumber);
                             }
                             else
                             {
@@ -1962,7 +1963,7 @@ public class CutListGenerator : ICutListGenerator
                             {
                                 if (flatFillerAssembly == null)
                                 {
-                                    ReportMissingFiller(elevationId, doorFrame, entrancePanelNumber, flatDepthMismatch, isLeftSide, true, "ENTRANCE-07", entrancePanelNumber);
+                                    ReportMissingFiller(elevationId, doorFrame, entrancePanelNumber, flatDepthMismatch, isLeftSide, true, EntranceAlerts.DoorJambHasNoFlatFillerAssembly, entrancePanelNumber);
                                 }
                                 else
                                 {
@@ -1997,7 +1998,7 @@ public class CutListGenerator : ICutListGenerator
                 {
                     if (pocketFillerAssembly == null)
                     {
-                        ReportMissingFiller(elevationId, doorFrame, entrancePanelNumber, pocketDepthMismatch, isLeftSide, false, "ENTRANCE-08", entrancePanelNumber);
+                        ReportMissingFiller(elevationId, doorFrame, entrancePanelNumber, pocketDepthMismatch, isLeftSide, false, EntranceAlerts.DoorJambHasNoSideliteFiller, entrancePanelNumber);
                     }
                     else
                     {
@@ -2016,7 +2017,7 @@ public class CutListGenerator : ICutListGenerator
                 {
                     if (flatFillerAssembly == null)
                     {
-                        ReportMissingFiller(elevationId, doorFrame, entrancePanelNumber, flatDepthMismatch, isLeftSide, true, "FRAME-07", doorFrame.Description, entrancePanelNumber);
+                        ReportMissingFiller(elevationId, doorFrame, entrancePanelNumber, flatDepthMismatch, isLeftSide, true, FrameAlerts.FillerAlongBulkheadHasNoFlatFillerAssembly, doorFrame.Description, entrancePanelNumber);
                     }
                     else
                     {
@@ -2066,7 +2067,7 @@ public class CutListGenerator : ICutListGenerator
                 ? "deep"
                 : "shallow";
             var side = flat ? "flat door jamb" : isLeftSide ? "left door jamb" : "right door jamb";
-            _errorList.TryAddDistinctError(elevationId, "FRAME-12", ErrorSeverity.Warning, $"{entrancePanelNumber}:{side}", new object[] { doorFrame.Description, entrancePanelNumber, preferred, side });
+            _errorList.TryAddDistinctError(elevationId, FrameAlerts.FillerPocketDepthNotMatched, ErrorSeverity.Warning, $"{entrancePanelNumber}:{side}", new object[] { doorFrame.Description, entrancePanelNumber, preferred, side });
         }
         else
         {

@@ -1,4 +1,5 @@
 using FendeVio.Core.Processing;
+using FendeVio.Core.Processing.JobAlerts;
 using FendeVio.Models;
 
 namespace FendeVio.Core.Metadata.Generators;
@@ -29,15 +30,15 @@ public class JointPartGenerator
             {
                 if (string.IsNullOrEmpty(part.PartNumber))
                 {
-                    _errorList.TryAddDistinctError(elevation.Id, "JOB_002", ErrorSeverity.Error, component, component);
+                    _errorList.TryAddDistinctError(elevation.Id, JobError.PartNumberMissing, ErrorSeverity.Error, component, component);
                 }
                 else if (!jobParts.TryGetValue(part.PartNumber, out var jobPart))
                 {
-                    _errorList.TryAddDistinctError(elevation.Id, "JOB_001", ErrorSeverity.Error, $"{part.PartNumber}|{component}", part.PartNumber, component);
+                    _errorList.TryAddDistinctError(elevation.Id, JobError.PartNotInJob, ErrorSeverity.Error, $"{part.PartNumber}|{component}", part.PartNumber, component);
                 }
                 else if (jobPart.Handling != PartHandling.Counted)
                 {
-                    _errorList.TryAddDistinctError(elevation.Id, "FRAME-08", ErrorSeverity.Error, component, jobPart.PartNumber, component, PartHandling.Counted.ToString(), jobPart.Handling.ToString());
+                    _errorList.TryAddDistinctError(elevation.Id, FrameAlerts.ComponentPartIsWrongHandlingType, ErrorSeverity.Error, component, jobPart.PartNumber, component, PartHandling.Counted.ToString(), jobPart.Handling.ToString());
                 }
                 else
                 {
