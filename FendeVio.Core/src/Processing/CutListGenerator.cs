@@ -2436,8 +2436,8 @@ public class CutListGenerator : ICutListGenerator
         {
             AssemblyType = assemblyType,
             Quantity = quantity,
-            Length = MathEx.RoundToPrecision(length, use32ndPrecision ? 5 : 4),
-            Precision = use32ndPrecision ? 5 : 4,
+            Length = MathEx.RoundToPrecision(length, use32ndPrecision ? PRECISION_THIRTYSECOND : PRECISION_SIXTEENTH),
+            Precision = use32ndPrecision ? PRECISION_THIRTYSECOND : PRECISION_SIXTEENTH,
             Part = part,
             Assembly = assembly,
             MetaVertical = metaVertical,
@@ -2452,7 +2452,7 @@ public class CutListGenerator : ICutListGenerator
     {
         // Precision is resolved in this order: a positive forced precision, then one derived from
         // the part's length option, then 4.
-        int precision = 4;
+        int precision = PRECISION_SIXTEENTH;
         if (forcePrecision > 0)
         {
             precision = forcePrecision;
@@ -2506,11 +2506,11 @@ public class CutListGenerator : ICutListGenerator
         // gives 6, 0.09375 (3/32) gives 5, and 0.125 gives 0 so the caller keeps 4.
         if (lo % ONE_THIRTYSECOND != 0 && lo % ONE_SIXTYFOURTH == 0)
         {
-            return 6;
+            return PRECISION_SIXTYFOURTH;
         }
         if (lo % ONE_SIXTEENTH != 0 && lo % ONE_THIRTYSECOND == 0)
         {
-            return 5;
+            return PRECISION_THIRTYSECOND;
         }
         return 0;
     }
@@ -2532,11 +2532,11 @@ public class CutListGenerator : ICutListGenerator
         // keeps the fraction of its gap.
         if (gap % ONE_THIRTYSECOND != 0 && gap % ONE_SIXTYFOURTH == 0)
         {
-            return 6;
+            return PRECISION_SIXTYFOURTH;
         }
         if (gap % ONE_SIXTEENTH != 0 && gap % ONE_THIRTYSECOND == 0)
         {
-            return 5;
+            return PRECISION_THIRTYSECOND;
         }
         return 0;
     }
