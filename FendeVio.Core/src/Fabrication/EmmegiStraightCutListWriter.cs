@@ -69,7 +69,7 @@ public static class EmmegiStraightCutListWriter
         ArgumentNullException.ThrowIfNull(options);
 
         // Inch example: a 120 in cut is written as 3048.0 mm.
-        var lengthScale = options.LengthsAreMillimetres ? 1d : 25.4d;
+        var lengthScale = options.LengthsAreMillimetres ? 1d : EmmegiUstd.MillimetresPerInch;
         // Excluded, zero-quantity and zero-length cuts are dropped before ids are given out, so
         // they never use up a piece id.
         var rows = cuts
