@@ -906,8 +906,8 @@ public class CutListGenerator : ICutListGenerator
 
                     // The adaptor allowance is swapped for the gasket allowance, the per-foot
                     // gasket allowance is added, and two gaskets are emitted per run.
-                    var gasketLength = length - (double)framingSystem.VerticalAdatporATD + (double)framingSystem.VerticalGasketATD;
-                    gasketLength += gasketLength / 12 * (double)framingSystem.GasketAllowance;
+                    var gasketLength = length - framingSystem.VerticalAdatporATD + framingSystem.VerticalGasketATD;
+                    gasketLength += gasketLength / 12 * framingSystem.GasketAllowance;
                     miscParts.Add(CreateLinealMiscPart(go.InteriorGasket, gasketLength, 2));
                 }
             }
