@@ -242,18 +242,18 @@ public class CutListGenerator : ICutListGenerator
             var metaVertical = elevationMetadata.Verticals.Where(v => !v.IsExcluded).ElementAt(verticalIndex);
             GenerateVerticalParts(elevationMetadata, metaVertical, jobParts, cuts, miscParts, verticalIndex);
         }
-        // H: Process Stops
+        // Process Stops
         foreach (var l in elevationMetadata.Lites)
         {
             GenerateStopParts(l, jobParts, cuts, miscParts, elevationMetadata.ElevationId);
         }
-        // G.5: Process Adapters
+        // Process Adapters
         foreach (var metaGlazing in elevationMetadata.Adaptors)
         {
             GenerateAdapterParts(metaGlazing, jobParts, cuts, miscParts);
         }
 
-        // K: Process Doors
+        // Process Doors
         foreach (var panel in elevationMetadata.Panels)
         {
             if (panel.Entrance != null && panel.IsFirstInEntrance)
@@ -262,13 +262,13 @@ public class CutListGenerator : ICutListGenerator
             }
         }
 
-        // L: Process Per-Lite Accessories
+        // Process Per-Lite Accessories
         foreach (var l in elevationMetadata.Lites)
         {
             GenerateLiteParts(l, jobParts, cuts, miscParts);
         }
 
-        // M: Glazing Gasket
+        // Glazing Gasket
         // Build a dictionary that maps each MetaLite to the number of ADAPT parts that need to be created for it and increment as each adapt part gets created
         var adapterReferenceCounts = new Dictionary<MetaLite, int>();
 
@@ -857,7 +857,7 @@ public class CutListGenerator : ICutListGenerator
     private void GenerateVerticalParts(ElevationMetadata elevationMetadata, MetaVertical metaVertical, Dictionary<string, Part> jobParts, List<CutListItem> cuts, List<MiscPartListItem> miscParts, int verticalIndex)
     {
         GenerateVerticalBackMemberParts(elevationMetadata, metaVertical, jobParts, cuts, miscParts, verticalIndex);
-        // B.3 Process Vertical Plate (If applies) - rather than stacking BackMembers with filler profiles between them,
+        // Process Vertical Plate (If applies) - rather than stacking BackMembers with filler profiles between them,
         // we build the back member one from top to bottom, adding any necessary filler profile. We then cut Press
         // Plates to the exact same lengths. There's no point to stacking the PPs if we are just going to cut them to
         // the same lengths as the back member. There is no change in material savings, so it is not worth the effort.
@@ -865,7 +865,7 @@ public class CutListGenerator : ICutListGenerator
         {
             GenerateVerticalPressurePlateParts(elevationMetadata, metaVertical, jobParts, cuts, miscParts, verticalIndex);
         }
-        // B.4 Process FaceCovers (If applies)
+        // Process FaceCovers (If applies)
         if (elevationMetadata.FramingSystem?.HasFaceCovers ?? false)
         {
             GenerateVerticalFaceCoverParts(elevationMetadata, metaVertical, jobParts, cuts, miscParts, verticalIndex);
@@ -1898,7 +1898,6 @@ public class CutListGenerator : ICutListGenerator
                 : new FillerRunPlacement(jamb, jambX, y, false);
         }
 
-        // B.9
         // Using the MetaVertical API to calculate the intervals for each jamb, but might be overkill since jamb will internally set the RefMullions to main stiles
         foreach (var backMemberRun in elevationMetadata.Verticals[doorJambVertIndex].BackMemberRuns)
         {
