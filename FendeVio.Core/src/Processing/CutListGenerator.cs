@@ -1614,7 +1614,7 @@ public class CutListGenerator : ICutListGenerator
         {
             // This is true when a second leaf exists, and only then is the leaf number added to
             // part labels.
-            var rwCount = panelEntrance.MetaDoorLeaf.RegionWrappers.Any(r => r.LeafIndex > 1);
+            var hasSecondLeaf = panelEntrance.MetaDoorLeaf.RegionWrappers.Any(r => r.LeafIndex > 1);
             var hasFlushBoltsByLeaf = panelEntrance.MetaDoorLeaf.RegionWrappers
                 .Where(r => r.Assembly.Type == AssemblyType.DoorLeafStileFlatBolt)
                 .GroupBy(r => r.LeafIndex)
@@ -1624,11 +1624,11 @@ public class CutListGenerator : ICutListGenerator
             foreach (var wrapper in panelEntrance.MetaDoorLeaf.RegionWrappers)
             {
                 double componentLength = 0;
-                var metaDoor = wrapper.Assembly;
+                var componentAssembly = wrapper.Assembly;
                 // Append leaf number to label since we could have pairs of doors
                 var doorLeafLabel = "";
                 var pieceIndex = "";
-                if (metaDoor.Type == AssemblyType.DoorLeafStileFlatBolt)
+                if (componentAssembly.Type == AssemblyType.DoorLeafStileFlatBolt)
                 {
                     // Flush bolt stiles are numbered per leaf in the order they are visited.
                     componentWrappersVisited.TryGetValue(wrapper.LeafIndex, out int qty);
@@ -1645,7 +1645,7 @@ public class CutListGenerator : ICutListGenerator
                     }
                 }
 
-                switch (metaDoor.Type)
+                switch (componentAssembly.Type)
                 {
                     // Handle horizontal vs vertical based solely on largest measurement
                     case AssemblyType.DoorLeafCutoutSweepVertical:
@@ -1673,14 +1673,14 @@ public class CutListGenerator : ICutListGenerator
                         break;
                     default:
                         // Any leaf component type not listed stops generation with an exception.
-                        throw new InvalidOperationException($"Door Leaf Component Assembly Type Not Handled. \"{metaDoor.Type}\"");
+                        throw new InvalidOperationException($"Door Leaf Component Assembly Type Not Handled. \"{componentAssembly.Type}\"");
                 }
 
-                foreach (var assemblyPart in metaDoor.AssemblyParts)
+                foreach (var assemblyPart in componentAssembly.AssemblyParts)
                 {
                     // Set the part label
                     var partLabel = "dr";
-                    if (rwCount)
+                    if (hasSecondLeaf)
                     {
                         partLabel += $"{wrapper.LeafIndex}";
                     }
@@ -1688,14 +1688,14 @@ public class CutListGenerator : ICutListGenerator
                     // We can still key off "h" vs "v" here, since AssemblyType is intentionally named related to the values used in the enum
                     partLabel += $"-{doorLeafLabel}{assemblyPart.AssemblyType}{pieceIndex}.p{panelEntrance.Command.StartPanel}";
 
-                    if (!TryGetJobPart(jobParts, assemblyPart.PartNumber, elevationId, metaDoor.Type.ToString(), out var partInfo))
+                    if (!TryGetJobPart(jobParts, assemblyPart.PartNumber, elevationId, componentAssembly.Type.ToString(), out var partInfo))
                     {
                         continue;
                     }
 
                     if (partInfo.Handling == PartHandling.Counted)
                     {
-                        miscParts.Add(CreateCountedMiscPart(partInfo.PartNumber, assemblyPart.Quantity, metaDoor.Type.ToString()));
+                        miscParts.Add(CreateCountedMiscPart(partInfo.PartNumber, assemblyPart.Quantity, componentAssembly.Type.ToString()));
                     }
                     else if (partInfo.Handling == PartHandling.Optimized)
                     {
@@ -1718,12 +1718,12 @@ public class CutListGenerator : ICutListGenerator
                         }
                         else
                         {
-                            CreateCutForDoorLeaves(partInfo, assemblyPart, componentLength + assemblyPart.LengthAdjustment.GetValueOrDefault(), partLabel, cuts, miscParts, elevationId, metaDoor.Type.ToString());
+                            CreateCutForDoorLeaves(partInfo, assemblyPart, componentLength + assemblyPart.LengthAdjustment.GetValueOrDefault(), partLabel, cuts, miscParts, elevationId, componentAssembly.Type.ToString());
                         }
                     }
                     else if (partInfo.Handling == PartHandling.Measured)
                     {
-                        miscParts.Add(CreateLinealMiscPart(partInfo.PartNumber, componentLength + assemblyPart.LengthAdjustment.GetValueOrDefault(), assemblyPart.Quantity, metaDoor.Type.ToString()));
+                        miscParts.Add(CreateLinealMiscPart(partInfo.PartNumber, componentLength + assemblyPart.LengthAdjustment.GetValueOrDefault(), assemblyPart.Quantity, componentAssembly.Type.ToString()));
                     }
                 }
             }
@@ -1990,10 +1990,10 @@ public class CutListGenerator : ICutListGenerator
                     yTop = backMemberRun.Item2;
                 }
 
-                var fillerSliteransomLength = yTop - yBottom;
+                var pocketFillerLength = yTop - yBottom;
                 // No pocket filler is cut against a neighbour that belongs to the entrance, or
                 // when the span is empty or inverted.
-                if (fillerSliteransomLength > 0 && !panelToTheSide.IsPartOfEntrance)
+                if (pocketFillerLength > 0 && !panelToTheSide.IsPartOfEntrance)
                 {
                     if (pocketFillerAssembly == null)
                     {
@@ -2001,18 +2001,18 @@ public class CutListGenerator : ICutListGenerator
                     }
                     else
                     {
-                        AddCutsOrMiscPartsForRun(jobParts, cuts, miscParts, elevationId, fillerSliteransomLength, pocketFillerAssembly.AssemblyParts, pocketFillerAssembly.Type.ToString(), $"v{doorJambVertIndex}-fill/{fillerLabelIndex}", pocketFillerAssembly, PocketPlacement(yBottom));
+                        AddCutsOrMiscPartsForRun(jobParts, cuts, miscParts, elevationId, pocketFillerLength, pocketFillerAssembly.AssemblyParts, pocketFillerAssembly.Type.ToString(), $"v{doorJambVertIndex}-fill/{fillerLabelIndex}", pocketFillerAssembly, PocketPlacement(yBottom));
                         fillerLabelIndex += 1;
                     }
                 }
 
                 // Fill in sidelite space between filler and mtr when the
                 // sidelite height was scheduled
-                var anyNeighborRaked = elevationMetadata.Panels.FirstOrDefault(e => entrancePanelNumber == e.Number)?.IsRaked == true;
+                var entrancePanelIsRaked = elevationMetadata.Panels.FirstOrDefault(e => entrancePanelNumber == e.Number)?.IsRaked == true;
                 // The space above the transom is filled flat only when the neighbour's height was
                 // scheduled and the transom falls strictly inside the run. Raked entrance panels
                 // next to raked neighbours are excluded.
-                if (!(anyNeighborRaked && panelToTheSide.IsRaked) && panelToTheSide.PanelHasHeightCommand && maxSideLiteFillerHeight < backMemberRun.Item2 && maxSideLiteFillerHeight > backMemberRun.Item1)
+                if (!(entrancePanelIsRaked && panelToTheSide.IsRaked) && panelToTheSide.PanelHasHeightCommand && maxSideLiteFillerHeight < backMemberRun.Item2 && maxSideLiteFillerHeight > backMemberRun.Item1)
                 {
                     if (flatFillerAssembly == null)
                     {
