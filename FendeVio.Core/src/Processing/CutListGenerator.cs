@@ -2595,8 +2595,7 @@ public class CutListGenerator : ICutListGenerator
             CutListItem cli = new CutListItem(clm);
 
             var associatedPart = job.Parts?.FirstOrDefault(p => p.PartNumber == cli.PartNumber);
-            var finish = PartSelectionHelpers.DetermineFinishToUse(associatedPart, finishesById, elevation.FinishId ?? job.FinishId).Item2;
-            cli.Finish = finish;
+            cli.Finish = PartSelectionHelpers.DetermineFinishToUse(associatedPart, finishesById, elevation.FinishId ?? job.FinishId).Finish;
             cli.Elevation = elevation;
 
             if (clm.State == CutListItemState.AddedByUser)
