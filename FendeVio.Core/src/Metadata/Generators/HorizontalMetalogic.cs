@@ -293,13 +293,11 @@ public partial class HorizontalMetalogic
 
         bool isGoRight = to.PanelPosition > from.PanelPosition;
 
-        MetaVertical? MetaVertical = isGoRight
+        return isGoRight
             ? (fromMetaVertical.FirstOrDefault(v => v.IsEnd)
                ?? toMetaVertical.FirstOrDefault(v => v.IsHead))
             : (fromMetaVertical.FirstOrDefault(v => v.IsHead)
                ?? toMetaVertical.FirstOrDefault(v => v.IsEnd));
-
-        return MetaVertical;
     }
 
     private bool IsValidHorizontal(MetaHorizontal h, bool isMergeToHead)
