@@ -110,33 +110,33 @@ public partial class HorizontalMetalogic
         if (fromMetaHorizontal is null)
             return false;
 
-        var toPanelBottomHorizontal = toPanel.MetaHorizontal?
+        var toMetaHorizontal = toPanel.MetaHorizontal?
             .FirstOrDefault(h => isMergeToHead ? h.IsHead : h.IsSill);
 
-        if (toPanelBottomHorizontal is null)
+        if (toMetaHorizontal is null)
         {
             ctx?.PostSystemMessage(MessageTier.Notice, $"No edge horizontal for merging");
             return false;
         }
 
         double fromHorizontalY = fromMetaHorizontal.Y;
-        double toHorizontalY = toPanelBottomHorizontal.Y;
+        double toHorizontalY = toMetaHorizontal.Y;
 
         // Both edges on a jamb need no new horizontal, so the panels are merged directly.
-        if (fromMetaHorizontal.LocationType == "Jamb" && toPanelBottomHorizontal.LocationType == "Jamb")
+        if (fromMetaHorizontal.LocationType == "Jamb" && toMetaHorizontal.LocationType == "Jamb")
         {
             return MergePanelHorizontal(ctx, command.FromPanel, command.ToPanel, workingWindow);
         }
 
         // Only one edge on a jamb: the other panel's edge is extended to the non-jamb height and
         // membrane, and no merge follows.
-        if (fromMetaHorizontal.LocationType == "Jamb" && toPanelBottomHorizontal.LocationType != "Jamb")
+        if (fromMetaHorizontal.LocationType == "Jamb" && toMetaHorizontal.LocationType != "Jamb")
         {
-            ExtendPanelEdge(fromPanel, toPanelBottomHorizontal.Y, toPanelBottomHorizontal.MembranePart);
+            ExtendPanelEdge(fromPanel, toMetaHorizontal.Y, toMetaHorizontal.MembranePart);
             return true;
         }
 
-        if (fromMetaHorizontal.LocationType != "Jamb" && toPanelBottomHorizontal.LocationType == "Jamb")
+        if (fromMetaHorizontal.LocationType != "Jamb" && toMetaHorizontal.LocationType == "Jamb")
         {
             ExtendPanelEdge(toPanel, fromHorizontalY, fromMetaHorizontal.MembranePart);
             return true;
@@ -149,7 +149,7 @@ public partial class HorizontalMetalogic
 
         var commonVertical = GetCommonVerticalGroup(fromPanel, toPanel);
 
-        var removeGroupIds = new List<string> { fromMetaHorizontal.HorizontalGroupId, toPanelBottomHorizontal.HorizontalGroupId };
+        var removeGroupIds = new List<string> { fromMetaHorizontal.HorizontalGroupId, toMetaHorizontal.HorizontalGroupId };
 
         foreach (var horizontalsInGroup in GetGroupInRange([fromPanel, toPanel], fromHorizontalY, toHorizontalY)
             .Where(h => !h.IsRaked && (MathEx.AreApproximatelySame(h.Y, fromHorizontalY) || MathEx.AreApproximatelySame(h.Y, toHorizontalY)))
