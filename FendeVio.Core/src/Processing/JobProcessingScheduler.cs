@@ -586,7 +586,7 @@ public sealed class JobProcessingScheduler : IJobProcessingScheduler
 
     private bool SetPhase(string id, int generation, int session, ElevationPhase phase)
     {
-        var writeWorkerWake = false;
+        var wakeJobLoop = false;
         lock (_gate)
         {
             if (session != _session || !_slots.TryGetValue(id, out var slot) || slot.Generation != generation)
@@ -596,10 +596,10 @@ public sealed class JobProcessingScheduler : IJobProcessingScheduler
             // Moving into a later phase can remove the last block on optimization, so the job
             // loop is woken.
             if (!AnyElevationBlocksOptimization_NoLock() && (_optimizeDirty || _laborDirty || _markupDirty))
-                writeWorkerWake = true;
+                wakeJobLoop = true;
         }
 
-        if (writeWorkerWake)
+        if (wakeJobLoop)
             _jobWake.Writer.TryWrite(0);
 
         return true;
@@ -689,7 +689,7 @@ public sealed class JobProcessingScheduler : IJobProcessingScheduler
     {
         Exception? error = null;
         var cancelled = false;
-        JobReport? buildReport = null;
+        JobReport? builtReport = null;
         var clearBuiltReport = false;
         try
         {
@@ -736,8 +736,8 @@ public sealed class JobProcessingScheduler : IJobProcessingScheduler
             {
                 try
                 {
-                    buildReport = _jobReportBuilder.Build(pass.Job, pass.Cache);
-                    clearBuiltReport = buildReport == null;
+                    builtReport = _jobReportBuilder.Build(pass.Job, pass.Cache);
+                    clearBuiltReport = builtReport == null;
                 }
                 catch (Exception ex)
                 {
@@ -778,8 +778,8 @@ public sealed class JobProcessingScheduler : IJobProcessingScheduler
                         // mutation marked the graph dirty while it was under construction.
                         if (clearBuiltReport)
                             pass.Cache.CompletedJobReport = null;
-                        else if (buildReport != null && !_optimizeDirty && !_laborDirty && !_markupDirty)
-                            pass.Cache.CompletedJobReport = buildReport;
+                        else if (builtReport != null && !_optimizeDirty && !_laborDirty && !_markupDirty)
+                            pass.Cache.CompletedJobReport = builtReport;
 
                         // The job handled requirements included by this generation.
                         foreach (var slot in _slots.Values)
