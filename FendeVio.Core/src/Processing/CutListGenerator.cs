@@ -136,10 +136,10 @@ public class CutListGenerator : ICutListGenerator
         GenerateEndDamParts(elevationMetadata, elevationMetadata.SillReceptor, jobParts, cuts, miscParts, "SillReceptor");
 
         // ------- Horizontal parts -------- //
-        List<MetaHorizontal> mhs = elevationMetadata.Panels.SelectMany(p => p.Horizontals).Where(h => !h.IsExcluded).ToList();
+        List<MetaHorizontal> metaHorizontals = elevationMetadata.Panels.SelectMany(p => p.Horizontals).Where(h => !h.IsExcluded).ToList();
 
         var framingSystem = elevationMetadata.FramingSystem;
-        var hashSet = new HashSet<string>();
+        var processedGroupIds = new HashSet<string>();
 
         // Plate Parts & Spacing Parts
         if (elevationMetadata.FramingSystem?.HasPressurePlates ?? false)
@@ -185,7 +185,7 @@ public class CutListGenerator : ICutListGenerator
 
         // Horizontals are processed once per group. Only the first member supplies the fragments,
         // assembly, row and start panel for the whole group.
-        foreach (var grp in mhs.GroupBy(h => h.HorizontalGroupId))
+        foreach (var grp in metaHorizontals.GroupBy(h => h.HorizontalGroupId))
         {
             var mh = grp.First();
 
@@ -196,9 +196,9 @@ public class CutListGenerator : ICutListGenerator
             }
 
             // Primary Back Member Assembly Parts
-            if (!hashSet.Contains(grp.Key))
+            if (!processedGroupIds.Contains(grp.Key))
             {
-                hashSet.Add(grp.Key);
+                processedGroupIds.Add(grp.Key);
 
                 // A door header horizontal with no start panel gets a fixed label instead of the
                 // row/panel format. Any other horizontal must have a start panel.
@@ -243,9 +243,9 @@ public class CutListGenerator : ICutListGenerator
             GenerateVerticalParts(elevationMetadata, metaVertical, jobParts, cuts, miscParts, verticalIndex);
         }
         // Process Stops
-        foreach (var l in elevationMetadata.Lites)
+        foreach (var lite in elevationMetadata.Lites)
         {
-            GenerateStopParts(l, jobParts, cuts, miscParts, elevationMetadata.ElevationId);
+            GenerateStopParts(lite, jobParts, cuts, miscParts, elevationMetadata.ElevationId);
         }
         // Process Adapters
         foreach (var metaGlazing in elevationMetadata.Adaptors)
@@ -263,9 +263,9 @@ public class CutListGenerator : ICutListGenerator
         }
 
         // Process Per-Lite Accessories
-        foreach (var l in elevationMetadata.Lites)
+        foreach (var lite in elevationMetadata.Lites)
         {
-            GenerateLiteParts(l, jobParts, cuts, miscParts);
+            GenerateLiteParts(lite, jobParts, cuts, miscParts);
         }
 
         // Glazing Gasket
@@ -845,9 +845,9 @@ public class CutListGenerator : ICutListGenerator
             return;
         }
 
-        foreach (var x in lite.PerLiteAccessories.AccessoryParts)
+        foreach (var accessoryPart in lite.PerLiteAccessories.AccessoryParts)
         {
-            miscParts.Add(CreateCountedMiscPart(x.PartNumber, x.Quantity));
+            miscParts.Add(CreateCountedMiscPart(accessoryPart.PartNumber, accessoryPart.Quantity));
         }
     }
 
@@ -2322,11 +2322,11 @@ public class CutListGenerator : ICutListGenerator
                         {
                             // We need to know how many of this part to distribute throughout the run
                             qty = 0;
-                            foreach (var hor in metaReceptor.ReceptorRuns.Where(hp => !hp.IsExcluded))
+                            foreach (var receptorRun in metaReceptor.ReceptorRuns.Where(hp => !hp.IsExcluded))
                             {
                                 // Only receptor runs that are not excluded are spaced, each across
                                 // its width from X to RightX.
-                                qty += GetQuantityForSpacedPart(assemblyPart, hor.RightX - hor.X) * assemblyPart.Quantity;
+                                qty += GetQuantityForSpacedPart(assemblyPart, receptorRun.RightX - receptorRun.X) * assemblyPart.Quantity;
                             }
                         }
 
