@@ -209,7 +209,6 @@ public class CutListGenerator : ICutListGenerator
                 else
                 {
                     var startPanel = grp.First().StartPanel;
-                    var assembly = grp.First().Assembly;
                     if (grp.First().StartPanel == null)
                     {
                         throw new Exception("startPanel cannot be null");
