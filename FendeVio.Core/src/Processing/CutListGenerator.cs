@@ -725,7 +725,7 @@ public class CutListGenerator : ICutListGenerator
         List<MiscPartListItem> miscParts,
         string labelFormat,
         MemberType memberType,
-        List<MetaHorizontalFragment> list,
+        List<MetaHorizontalFragment> fragments,
         int rowIndex)
     {
         if (memberType != MemberType.Pressureplate && memberType != MemberType.Facecover)
@@ -735,7 +735,7 @@ public class CutListGenerator : ICutListGenerator
 
         var elevationId = elevationMetadata.ElevationId;
 
-        if (list == null)
+        if (fragments == null)
         {
             return;
         }
@@ -765,9 +765,9 @@ public class CutListGenerator : ICutListGenerator
                 }
             }
 
-            for (int i = 0; i < list.Count; i++)
+            for (int i = 0; i < fragments.Count; i++)
             {
-                var fragment = list[i];
+                var fragment = fragments[i];
                 var sourceLength = fragment.Length;
                 var length = sourceLength + ap.LengthAdjustment.GetValueOrDefault();
                 if (jobPart.Handling == PartHandling.Counted)
