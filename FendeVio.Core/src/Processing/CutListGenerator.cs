@@ -2091,9 +2091,9 @@ public class CutListGenerator : ICutListGenerator
                     if (assemblyPart.SpacingPartEveryDistance > 0d)
                     {
                         var qtyPerRun = GetQuantityForSpacedPart(assemblyPart, length);
-                        var qtyResp = qtyPerRun * assemblyPart.Quantity;
+                        var totalQuantity = qtyPerRun * assemblyPart.Quantity;
                         var item = CreateCutListItem(assemblyPart, partInfo.PartNumber, partLength, label, elevationId);
-                        item.Quantity = qtyResp;
+                        item.Quantity = totalQuantity;
                         AttachFramingSystemFiller(item, partInfo, fabricationAssembly, fillerPlacement);
                         cuts.Add(item);
                     }
