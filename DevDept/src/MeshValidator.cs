@@ -28,12 +28,12 @@ internal static class MeshValidator
 				errors++;
 				log.Move(string.Format(StringTable.ubd(-570330997), index), StringTable.ubd(-570330963));
 			}
-			else if (double.IsNaN(entity.maq) || double.IsNaN(entity.mar))
+			else if (double.IsNaN(entity.X) || double.IsNaN(entity.Y))
 			{
 				errors++;
 				log.Move(string.Format(StringTable.ubd(-570330900), index), StringTable.ubd(-570330963));
 			}
-			else if (double.IsInfinity(entity.maq) || double.IsInfinity(entity.mar))
+			else if (double.IsInfinity(entity.X) || double.IsInfinity(entity.Y))
 			{
 				errors++;
 				log.Move(string.Format(StringTable.ubd(-570330900), index), StringTable.ubd(-570330963));
@@ -52,7 +52,7 @@ internal static class MeshValidator
 			}
 			Element first = group.GetEntity(0);
 			Element second = group.GetEntity(1);
-			if (first.maq == second.maq && first.mar == second.mar)
+			if (first.X == second.X && first.Y == second.Y)
 			{
 				errors++;
 				log.Move(string.Format(StringTable.ubd(-570330840), index, first.man, second.man), StringTable.ubd(-570330963));
@@ -131,12 +131,12 @@ internal static class MeshValidator
 
 	private static double DotProduct(Layer a, Layer b, Layer c)
 	{
-		return (a.maq - b.maq) * (c.maq - b.maq) + (a.mar - b.mar) * (c.mar - b.mar);
+		return (a.X - b.X) * (c.X - b.X) + (a.Y - b.Y) * (c.Y - b.Y);
 	}
 
 	private static double CrossProduct(Layer a, Layer b, Layer c)
 	{
-		return (a.maq - b.maq) * (c.mar - b.mar) - (a.mar - b.mar) * (c.maq - b.maq);
+		return (a.X - b.X) * (c.Y - b.Y) - (a.Y - b.Y) * (c.X - b.X);
 	}
 
 	private static int CountIndicesOutOfRange(IModelContainer model, int count)

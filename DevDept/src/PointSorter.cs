@@ -1,7 +1,7 @@
 using System;
 
 /// <summary>
-/// Orders points in place by maq, then mar. The fixed seed drives pivot choice, so the same input
+/// Orders points in place by X, then Y. The fixed seed drives pivot choice, so the same input
 /// sorts the same way.
 /// </summary>
 internal sealed class PointSorter
@@ -54,7 +54,7 @@ internal sealed class PointSorter
 			{
 				Element t = v[i];
 				int j = i - 1;
-				while (j >= low && (v[j].maq > t.maq || (v[j].maq == t.maq && v[j].mar > t.mar)))
+				while (j >= low && (v[j].X > t.X || (v[j].X == t.X && v[j].Y > t.Y)))
 				{
 					v[j + 1] = v[j];
 					j--;
@@ -68,16 +68,16 @@ internal sealed class PointSorter
 		// pivot.
 		int pivot = random.Next(low, high);
 
-		double pivotX = v[pivot].maq;
-		double pivotY = v[pivot].mar;
+		double pivotX = v[pivot].X;
+		double pivotY = v[pivot].Y;
 
 		low--;
 		high++;
 
 		while (low < high)
 		{
-			while (++low <= high && (v[low].maq < pivotX || (v[low].maq == pivotX && v[low].mar < pivotY))) ;
-			while (--high >= low && (v[high].maq > pivotX || (v[high].maq == pivotX && v[high].mar > pivotY))) ;
+			while (++low <= high && (v[low].X < pivotX || (v[low].X == pivotX && v[low].Y < pivotY))) ;
+			while (--high >= low && (v[high].X > pivotX || (v[high].X == pivotX && v[high].Y > pivotY))) ;
 
 			if (low < high)
 			{
@@ -124,7 +124,7 @@ internal sealed class PointSorter
 
 		if (count == 2)
 		{
-			if (v[lower].maq > v[upper].maq || (v[lower].maq == v[upper].maq && v[lower].mar > v[upper].mar))
+			if (v[lower].X > v[upper].X || (v[lower].X == v[upper].X && v[lower].Y > v[upper].Y))
 			{
 				Element tmp = v[upper];
 				v[upper] = v[lower];
@@ -134,15 +134,15 @@ internal sealed class PointSorter
 		}
 
 		int pivot = random.Next(lower, upper);
-		double pivotX = v[pivot].maq;
-		double pivotY = v[pivot].mar;
+		double pivotX = v[pivot].X;
+		double pivotY = v[pivot].Y;
 
 		lower--;
 		upper++;
 		while (lower < upper)
 		{
-			while (++lower <= upper && (v[lower].maq < pivotX || (v[lower].maq == pivotX && v[lower].mar < pivotY))) ;
-			while (--upper >= lower && (v[upper].maq > pivotX || (v[upper].maq == pivotX && v[upper].mar > pivotY))) ;
+			while (++lower <= upper && (v[lower].X < pivotX || (v[lower].X == pivotX && v[lower].Y < pivotY))) ;
+			while (--upper >= lower && (v[upper].X > pivotX || (v[upper].X == pivotX && v[upper].Y > pivotY))) ;
 
 			if (lower < upper)
 			{
@@ -167,7 +167,7 @@ internal sealed class PointSorter
 
 		if (count == 2)
 		{
-			if (v[lower].mar > v[upper].mar || (v[lower].mar == v[upper].mar && v[lower].maq > v[upper].maq))
+			if (v[lower].Y > v[upper].Y || (v[lower].Y == v[upper].Y && v[lower].X > v[upper].X))
 			{
 				Element tmp = v[upper];
 				v[upper] = v[lower];
@@ -177,15 +177,15 @@ internal sealed class PointSorter
 		}
 
 		int pivot = random.Next(lower, upper);
-		double pivotY = v[pivot].mar;
-		double pivotX = v[pivot].maq;
+		double pivotY = v[pivot].Y;
+		double pivotX = v[pivot].X;
 
 		lower--;
 		upper++;
 		while (lower < upper)
 		{
-			while (++lower <= upper && (v[lower].mar < pivotY || (v[lower].mar == pivotY && v[lower].maq < pivotX))) ;
-			while (--upper >= lower && (v[upper].mar > pivotY || (v[upper].mar == pivotY && v[upper].maq > pivotX))) ;
+			while (++lower <= upper && (v[lower].Y < pivotY || (v[lower].Y == pivotY && v[lower].X < pivotX))) ;
+			while (--upper >= lower && (v[upper].Y > pivotY || (v[upper].Y == pivotY && v[upper].X > pivotX))) ;
 
 			if (lower < upper)
 			{

@@ -1,12 +1,12 @@
 // Stand-in for the model types that the DevDept loader and document interfaces name (their
 // sources are not in these files): type names only, and Element's two sort keys.
 
-/// <summary>A model element; PointSorter orders elements by maq (X), then mar (Y).</summary>
+/// <summary>A model element; PointSorter orders elements by X, then Y.</summary>
 internal class Element
 {
-    internal double maq;
+    internal double X;
 
-    internal double mar;
+    internal double Y;
 }
 
 internal class MeshElement
