@@ -23,7 +23,7 @@ internal sealed class AbsoluteSumCalculator
 			return sum;
 		}
 
-		sumDiff = BitMath.pzu(n, 6);
+		sumDiff = BitMath.Remainder(n, 6);
 		if (sumDiff != 0)
 		{
 			for (i = 1; i <= sumDiff; i++)

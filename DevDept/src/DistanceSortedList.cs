@@ -21,7 +21,7 @@ internal sealed class DistanceSortedList : UintArrayBase<uint>
 	/// </summary>
 	internal void SortRange(uint start, uint length, DistanceProvider distances)
 	{
-		Array.Sort<uint>(kuf, Convert.ToInt32(start), Convert.ToInt32(length), new DistanceComparer(distances));
+		Array.Sort<uint>(items, Convert.ToInt32(start), Convert.ToInt32(length), new DistanceComparer(distances));
 	}
 
 	#region DistanceComparer
@@ -41,8 +41,8 @@ internal sealed class DistanceSortedList : UintArrayBase<uint>
 		/// </summary>
 		private bool Less(uint a, uint b)
 		{
-			double da = distanceSource.fgz(a);
-			double db = distanceSource.fgz(b);
+			double da = distanceSource.DistanceOf(a);
+			double db = distanceSource.DistanceOf(b);
 
 			return da < db || (da == db && a < b);
 		}

@@ -16,10 +16,10 @@ internal sealed class ValueComparer : IComparer<MeasuredItem>
 	/// </summary>
 	public int Compare(MeasuredItem x, MeasuredItem y)
 	{
-		if (measure.otd(x) > measure.otd(y))
+		if (measure.ValueOf(x) > measure.ValueOf(y))
 			return 1;
 
-		if (measure.otd(x) < measure.otd(y))
+		if (measure.ValueOf(x) < measure.ValueOf(y))
 			return -1;
 
 		return 0;

@@ -4,7 +4,7 @@
 internal static class BitMath
 {
     /// <summary>The remainder of a by b, as AbsoluteSumCalculator's six-way unrolled loop needs.</summary>
-    internal static int pzu(int a, int b) => a % b;
+    internal static int Remainder(int a, int b) => a % b;
 }
 
 internal abstract class ByteSource
@@ -14,12 +14,12 @@ internal abstract class ByteSource
 
 internal abstract class MeasuredItem
 {
-    internal abstract double otd(MeasuredItem item);
+    internal abstract double ValueOf(MeasuredItem item);
 }
 
 internal abstract class DistanceProvider
 {
-    internal abstract double fgz(uint index);
+    internal abstract double DistanceOf(uint index);
 }
 
 internal abstract class UnsignedHandlerBase
@@ -39,10 +39,10 @@ internal sealed class SampleBuffer
     }
 }
 
-/// <summary>A list of T over the backing array kuf.</summary>
+/// <summary>A list of T over the backing array items.</summary>
 internal abstract class UintArrayBase<T>
 {
-    protected T[] kuf;
+    protected T[] items;
 
     protected UintArrayBase()
         : this(0)
@@ -51,7 +51,7 @@ internal abstract class UintArrayBase<T>
 
     protected UintArrayBase(uint capacity)
     {
-        kuf = new T[capacity];
+        items = new T[capacity];
     }
 
     protected UintArrayBase(uint capacity, uint count)
