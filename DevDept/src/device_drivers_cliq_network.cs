@@ -1020,14 +1020,14 @@ internal sealed class ReferenceNode : NodeBase
         referenceIds = null;
         // Called from the constructor, this pass only parses the id list. A second call is needed
         // to resolve the ids into nodes.
-        ResolveReferences(nodes, flag);
+        ApplyState(nodes, flag);
     }
 
     /// <summary>
-    /// Each call moves the node forward by at most one stage: Unparsed to Parsed, then Parsed to
+    /// Each call moves the node forward by at most one stage: Initial to Parsed, then Parsed to
     /// Resolved. hos ends up true only when the node is resolved.
     /// </summary>
-    internal override void ResolveReferences(Dictionary<int, NodeBase> nodes, bool flag)
+    internal override void ApplyState(Dictionary<int, NodeBase> nodes, bool flag)
     {
         hos = false;
         int i;
@@ -1037,7 +1037,7 @@ internal sealed class ReferenceNode : NodeBase
         NodeState state = hon;
         switch (state)
         {
-            case NodeState.Unparsed:
+            case NodeState.Initial:
             {
                 string text = hor;
                 open = text.IndexOf('(');
