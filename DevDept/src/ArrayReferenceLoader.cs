@@ -28,16 +28,16 @@ internal class ArrayReferenceLoader : NodeBase
 	/// </summary>
 	internal override void ApplyState(Dictionary<int, NodeBase> nodes, bool deferred)
 	{
-		switch (hon)
+		switch (State)
 		{
 			case NodeState.Initial:
 				references = TextUtil.fps(ref hor);
-				hon = NodeState.Parsed;
+				State = NodeState.Parsed;
 				return;
 			case NodeState.Parsed:
 				SetSegments(ResolveSegments(nodes));
-				hos = true;
-				hon = NodeState.Resolved;
+				IsResolved = true;
+				State = NodeState.Resolved;
 				return;
 		}
 	}
@@ -50,7 +50,7 @@ internal class ArrayReferenceLoader : NodeBase
 		for (int i = 0; i < ids.Length; i++)
 		{
 			string id = ids[i];
-			result[i] = (SegmentRef)NodeBase.hoz(int.Parse(id.Trim('#'), CultureInfo.InvariantCulture), nodes);
+			result[i] = (SegmentRef)NodeBase.Find(int.Parse(id.Trim('#'), CultureInfo.InvariantCulture), nodes);
 		}
 		return result;
 	}

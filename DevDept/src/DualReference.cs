@@ -17,7 +17,7 @@ internal sealed class DualReference : NodeBase
 	/// </summary>
 	internal override void ApplyState(Dictionary<int, NodeBase> nodes, bool deferred)
 	{
-		NodeBase node = NodeBase.hoz(referenceId, nodes);
+		NodeBase node = NodeBase.Find(referenceId, nodes);
 		if (node != null)
 		{
 			primary = node as ReferenceTarget;

@@ -28,13 +28,13 @@ internal sealed class EntityGroupLoader : NodeBase
 	}
 
 	/// <summary>
-	/// hos is cleared on entry and set only once the group resolves, so a Parsed group stays
+	/// IsResolved is cleared on entry and set only once the group resolves, so a Parsed group stays
 	/// pending for another call.
 	/// </summary>
 	internal override void ApplyState(Dictionary<int, NodeBase> nodes, bool deferred)
 	{
-		hos = false;
-		switch (hon)
+		IsResolved = false;
+		switch (State)
 		{
 			default:
 				return;
@@ -60,8 +60,8 @@ internal sealed class EntityGroupLoader : NodeBase
 				text = text.Remove(0, hash + 1);
 				text = text.Trim();
 				int.TryParse(text, out OwnerId);
-				hos = false;
-				hon = NodeState.Parsed;
+				IsResolved = false;
+				State = NodeState.Parsed;
 				return;
 			}
 			case NodeState.Parsed:
@@ -70,13 +70,13 @@ internal sealed class EntityGroupLoader : NodeBase
 				BlockRef block = null;
 				for (int i = 0; i < ReferenceIds.Count; i++)
 				{
-					layer = NodeBase.hoz(ReferenceIds[i], nodes) as LayerRef;
-					block = NodeBase.hoz(ReferenceIds[i], nodes) as BlockRef;
-					TextRef textRef = NodeBase.hoz(ReferenceIds[i], nodes) as TextRef;
-					PolylineRef polyline = NodeBase.hoz(ReferenceIds[i], nodes) as PolylineRef;
-					MeshRef mesh = NodeBase.hoz(ReferenceIds[i], nodes) as MeshRef;
-					DimensionRef dimension = NodeBase.hoz(ReferenceIds[i], nodes) as DimensionRef;
-					PointRef point = NodeBase.hoz(ReferenceIds[i], nodes) as PointRef;
+					layer = NodeBase.Find(ReferenceIds[i], nodes) as LayerRef;
+					block = NodeBase.Find(ReferenceIds[i], nodes) as BlockRef;
+					TextRef textRef = NodeBase.Find(ReferenceIds[i], nodes) as TextRef;
+					PolylineRef polyline = NodeBase.Find(ReferenceIds[i], nodes) as PolylineRef;
+					MeshRef mesh = NodeBase.Find(ReferenceIds[i], nodes) as MeshRef;
+					DimensionRef dimension = NodeBase.Find(ReferenceIds[i], nodes) as DimensionRef;
+					PointRef point = NodeBase.Find(ReferenceIds[i], nodes) as PointRef;
 					// Each id lands in at most one list, tested in this order; ids matching no
 					// type are dropped.
 					if (layer != null)
@@ -98,20 +98,20 @@ internal sealed class EntityGroupLoader : NodeBase
 				// reference alone.
 				if (block != null || layer != null)
 				{
-					hos = true;
-					hon = NodeState.Resolved;
+					IsResolved = true;
+					State = NodeState.Resolved;
 				}
-				Target = NodeBase.hoz(OwnerId, nodes);
+				Target = NodeBase.Find(OwnerId, nodes);
 				if (ReferenceIds.Count > 0 && Target != null)
 				{
-					hos = true;
-					hon = NodeState.Resolved;
+					IsResolved = true;
+					State = NodeState.Resolved;
 					return;
 				}
 				break;
 			}
 			case NodeState.Resolved:
-				hos = true;
+				IsResolved = true;
 				break;
 		}
 	}

@@ -17,7 +17,7 @@ internal sealed class SurfaceReference : ReferenceBase
 	/// </summary>
 	internal override void ApplyState(Dictionary<int, NodeBase> nodes, bool deferred)
 	{
-		NodeBase target = NodeBase.hoz(targetId, nodes);
+		NodeBase target = NodeBase.Find(targetId, nodes);
 		if (target != null)
 		{
 			pno = target as ReferenceAnchor;

@@ -10,15 +10,16 @@ internal sealed class TextLoader : NodeBase
 	}
 
 	/// <summary>
-	/// Text is copied only on the first call; every call sets hos to true and needs no other nodes.
+	/// Text is copied only on the first call; every call sets IsResolved to true and needs no other
+	/// nodes.
 	/// </summary>
 	internal override void ApplyState(Dictionary<int, NodeBase> nodes, bool deferred)
 	{
-		if (hon == NodeState.Initial)
+		if (State == NodeState.Initial)
 		{
 			Text = hoq;
-			hon = NodeState.Parsed;
+			State = NodeState.Parsed;
 		}
-		hos = true;
+		IsResolved = true;
 	}
 }

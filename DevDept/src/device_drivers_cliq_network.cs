@@ -1025,16 +1025,16 @@ internal sealed class ReferenceNode : NodeBase
 
     /// <summary>
     /// Each call moves the node forward by at most one stage: Initial to Parsed, then Parsed to
-    /// Resolved. hos ends up true only when the node is resolved.
+    /// Resolved. IsResolved ends up true only when the node is resolved.
     /// </summary>
     internal override void ApplyState(Dictionary<int, NodeBase> nodes, bool flag)
     {
-        hos = false;
+        IsResolved = false;
         int i;
         int id;
         int open;
         int parsed;
-        NodeState state = hon;
+        NodeState state = State;
         switch (state)
         {
             case NodeState.Initial:
@@ -1055,8 +1055,8 @@ internal sealed class ReferenceNode : NodeBase
                     referenceIds.Add(parsed);
                 }
 
-                hos = false;
-                hon = NodeState.Parsed;
+                IsResolved = false;
+                State = NodeState.Parsed;
                 return;
             }
             case NodeState.Parsed:
@@ -1065,20 +1065,20 @@ internal sealed class ReferenceNode : NodeBase
                 for (i = 0; i < referenceIds.Count; i++)
                 {
                     id = referenceIds[i];
-                    NodeBase node = NodeBase.hoz(id, nodes);
+                    NodeBase node = NodeBase.Find(id, nodes);
                     references.Add(node);
                 }
                 // An empty list leaves the state at Parsed, so every later call rebuilds an empty
                 // references list.
                 if (references.Count > 0)
                 {
-                    hos = true;
-                    hon = NodeState.Resolved;
+                    IsResolved = true;
+                    State = NodeState.Resolved;
                 }
                 return;
             }
             case NodeState.Resolved:
-                hos = true;
+                IsResolved = true;
                 return;
             default:
                 return;
