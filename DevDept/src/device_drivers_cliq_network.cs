@@ -792,13 +792,13 @@ internal sealed class TrigTable
 
 internal sealed class RecordReader
 {
-    public dje_zRJ8CG97L6WCVL5CH2JRYE_ejd Header;
+    public CommandHeader Header;
     public byte[] Payload = new byte[PayloadSize];
     /// <summary>
-    /// The payload fills whatever is left of a Constants.thf-byte record after the marshalled
+    /// The payload fills whatever is left of a Constants.ChunkSize-byte record after the marshalled
     /// header.
     /// </summary>
-    public static int PayloadSize = Constants.thf - System.Runtime.InteropServices.Marshal.SizeOf(typeof(dje_zRJ8CG97L6WCVL5CH2JRYE_ejd));
+    public static int PayloadSize = Constants.ChunkSize - System.Runtime.InteropServices.Marshal.SizeOf(typeof(CommandHeader));
 
     public RecordReader()
     {
@@ -806,7 +806,7 @@ internal sealed class RecordReader
 
     public RecordReader(byte[] data)
     {
-        Header = new dje_zRJ8CG97L6WCVL5CH2JRYE_ejd();
+        Header = new CommandHeader();
         System.IO.Stream stream = new System.IO.MemoryStream(data);
         try
         {
