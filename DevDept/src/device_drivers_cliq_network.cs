@@ -255,15 +255,12 @@ internal abstract class LeadToolpath
         Origin.TransformBy(settings);
 
         Motion[] motions = lead.Motions;
-        ToolpathSettings transformation = settings;
-        double spindleSpeed = speed;
         double? feed = lead.Feed;
         // An explicit lead feed takes priority. Otherwise a tenth of defaultFeed is used; for
         // example, 500 becomes 50.
-        Motions = TransformMotions(motions, (Transformation)transformation, spindleSpeed, feed.HasValue ? feed.GetValueOrDefault() : defaultFeed / 10.0);
+        Motions = TransformMotions(motions, (Transformation)settings, speed, feed.HasValue ? feed.GetValueOrDefault() : defaultFeed / 10.0);
 
-        Point3D[] interPoints = lead.InterPoints;
-        InterPoints = TransformPoints(interPoints, (Transformation)settings);
+        InterPoints = TransformPoints(lead.InterPoints, (Transformation)settings);
     }
 
     protected LeadToolpath(LeadBase lead, MillingSetup setup, int index, bool flag, double speed, double defaultFeed, cutDirectionType direction)
@@ -277,8 +274,7 @@ internal abstract class LeadToolpath
         Point3D[] copies = Utility.DeepCopy(points);
         for (int i = 0; i < copies.Length; i++)
         {
-            Point3D point = copies[i];
-            point.TransformBy(transformation);
+            copies[i].TransformBy(transformation);
         }
         return copies;
     }
@@ -1034,8 +1030,7 @@ internal sealed class ReferenceNode : NodeBase
         int id;
         int open;
         int parsed;
-        NodeState state = State;
-        switch (state)
+        switch (State)
         {
             case NodeState.Initial:
             {
@@ -1065,8 +1060,7 @@ internal sealed class ReferenceNode : NodeBase
                 for (i = 0; i < referenceIds.Count; i++)
                 {
                     id = referenceIds[i];
-                    NodeBase node = NodeBase.Find(id, nodes);
-                    references.Add(node);
+                    references.Add(NodeBase.Find(id, nodes));
                 }
                 // An empty list leaves the state at Parsed, so every later call rebuilds an empty
                 // references list.
@@ -1095,8 +1089,7 @@ internal sealed class ReferenceNode : NodeBase
         children = new ChildNode[count];
         for (int i = 0; i < count; i++)
         {
-            ChildNode child = references[i] as ChildNode;
-            children[i] = child;
+            children[i] = references[i] as ChildNode;
         }
     }
 }
