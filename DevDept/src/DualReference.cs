@@ -6,9 +6,9 @@ internal sealed class DualReference : NodeBase
 	internal ReferenceLink secondary;
 	private int referenceId = -1;
 
-	internal DualReference(ReaderContext reader, Dictionary<int, NodeBase> nodes, ref int index, bool deferred) : base(reader.qlh, reader.qlg, string.Empty, nodes, ref index, deferred)
+	internal DualReference(ReaderContext reader, Dictionary<int, NodeBase> nodes, ref int index, bool deferred) : base(reader.Id, reader.TypeName, string.Empty, nodes, ref index, deferred)
 	{
-		referenceId = reader.qly(0, 0);
+		referenceId = reader.ReadReferenceId(0, 0);
 	}
 
 	/// <summary>

@@ -48,7 +48,7 @@ internal sealed class EntityGroupLoader : NodeBase
 				// character. A failed parse stores 0, which is still added.
 				string list = text.Substring(open + 1, close - open - 1);
 				int id = -1;
-				foreach (string item in StringParsing.rnm(list))
+				foreach (string item in StringParsing.SplitItems(list))
 				{
 					int.TryParse(item.Trim().Remove(0, 1), out id);
 					ReferenceIds.Add(id);

@@ -1041,7 +1041,7 @@ internal sealed class ReferenceNode : NodeBase
                 // The ids are taken from the text between the first '(' and the first ')'.
                 string list = text.Substring(open + 1, close - open - 1);
                 id = -1;
-                foreach (string item in StringParsing.rnm(list))
+                foreach (string item in StringParsing.SplitItems(list))
                 {
                     // The first character of each trimmed item is dropped before parsing. An item
                     // that does not parse is stored as -1 so that its position in the list is
