@@ -178,7 +178,7 @@ internal sealed class BestSourceFinder
         Visited = visited;
         Graph = graph;
         // Depths starts at zero for every index, sized to match Costs.
-        Depths.lal(costs.__n8f1f6765a1a507083d8b384d(), 0);
+        Depths.Assign(costs.__n8f1f6765a1a507083d8b384d(), 0);
     }
 
     public void Reset(uint index)
@@ -190,16 +190,16 @@ internal sealed class BestSourceFinder
         // Marks the index as visited and sets its cost to uint.MaxValue, so it stops competing
         // unless its depth is large.
         Visited.__na25d104bd4ee7c0f1249f959(index);
-        Costs.kzv(index, uint.MaxValue);
+        Costs.Set(index, uint.MaxValue);
         UpdateDepths(index);
     }
 
     public bool Consider(uint index)
     {
-        uint depth = Depths.laf(index);
+        uint depth = Depths.Get(index);
         // This is unsigned arithmetic, so a depth larger than the cost wraps to a very large value
         // and is treated as a poor candidate.
-        uint cost = Costs.laf(index) - depth;
+        uint cost = Costs.Get(index) - depth;
         // Lower adjusted cost wins. On a tie, the greater depth wins. If both are equal, the index
         // considered first is kept.
         if (cost < BestCost)
@@ -223,18 +223,18 @@ internal sealed class BestSourceFinder
     }
 
     /// <summary>
-    /// Every neighbour that grx adds to Frontier gets its depth raised by one. Frontier is cleared
-    /// first so that neighbours from earlier calls are not counted again.
+    /// Every neighbour that AddNeighbours adds to Frontier gets its depth raised by one. Frontier is
+    /// cleared first so that neighbours from earlier calls are not counted again.
     /// </summary>
     private void UpdateDepths(uint index)
     {
-        Frontier.__nb4a0a0c9869d29c0fcc9d00b();
-        Graph.grx(index, Frontier);
-        for (uint position = Frontier.kzx(); position != Frontier.kzz(); position++)
+        Frontier.Clear();
+        Graph.AddNeighbours(index, Frontier);
+        for (uint position = Frontier.Begin(); position != Frontier.End(); position++)
         {
-            uint depth = Depths.laf(Frontier.laf(position));
+            uint depth = Depths.Get(Frontier.Get(position));
             depth++;
-            Depths.kzv(Frontier.laf(position), depth);
+            Depths.Set(Frontier.Get(position), depth);
         }
     }
 }
