@@ -914,38 +914,38 @@ internal sealed class PlaneWidget : ComponentBase
     }
 
     /// <summary>
-    /// Each child takes the current index and advances it through hui. The recorded indices
+    /// Each child takes the current index and advances it through TakeIndex. The recorded indices
     /// determine the order in which WriteIndices and ReadIndices handle origin, Z and X.
     /// </summary>
     public override void AddComponents(ref int index, string name)
     {
         ComponentBase origin = new PointComponent(plane.Origin, false, name, System.Drawing.Color.Black);
         originIndex = index;
-        origin.hui(ref index);
+        origin.TakeIndex(ref index);
         origin.htr(StringTable.ubd(-570364748));
-        htf.Add(origin);
+        Children.Add(origin);
         ComponentBase axisZ = new AxisComponent(plane.AxisZ, name);
         axisZIndex = index;
-        axisZ.hui(ref index);
-        htf.Add(axisZ);
+        axisZ.TakeIndex(ref index);
+        Children.Add(axisZ);
         ComponentBase axisX = new AxisComponent(plane.AxisX, name);
         axisXIndex = index;
-        axisX.hui(ref index);
-        htf.Add(axisX);
+        axisX.TakeIndex(ref index);
+        Children.Add(axisX);
     }
 
     public override void WriteIndices(System.Collections.Generic.Dictionary<string, int> indices)
     {
         base.WriteIndices(indices);
-        huo(originIndex, ',');
-        huo(axisZIndex, ',');
+        WriteIndex(originIndex, ',');
+        WriteIndex(axisZIndex, ',');
         // The X index is written last and closed with ';' rather than ','.
-        huo(axisXIndex, ';');
+        WriteIndex(axisXIndex, ';');
     }
 
     public override void ReadIndices(string text, System.Collections.Generic.List<ComponentBase> components)
     {
-        string[] fields = ComponentBase.hus(text);
+        string[] fields = ComponentBase.SplitFields(text);
         // Field 0 belongs to the base data, so the indices begin at field 1. Field 3 is read only
         // when hth is 1.
         originIndex = StringCodec.ParseIndex(fields[1]);
