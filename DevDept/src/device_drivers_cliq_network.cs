@@ -1000,8 +1000,8 @@ internal sealed class ClearanceTest
         uint firstIndex;
         // Both element indices are passed as uint.MaxValue.
         uint secondIndex = firstIndex = uint.MaxValue;
-        // Clear means qws found no contact within tolerance; its result is negated.
-        return !intersector.qws(first, firstIndex, firstBounds, second, secondIndex, secondBounds, tolerance);
+        // Clear means Intersects found no contact within tolerance; its result is negated.
+        return !intersector.Intersects(first, firstIndex, firstBounds, second, secondIndex, secondBounds, tolerance);
     }
 }
 
