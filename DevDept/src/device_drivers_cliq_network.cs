@@ -780,8 +780,8 @@ internal sealed class TrigTable
         // Level 8 uses the indices as they are. Each level below 8 shifts left by one more bit; at
         // level 6, for example, index 3 reads entry 12. Shifted indices must stay at or below 256.
         long shift = 8 - level;
-        long tilt = ((int)tiltIndex << (int)shift) & 4294967295L;
-        long spin = ((int)spinIndex << (int)shift) & 4294967295L;
+        long tilt = ((int)tiltIndex << (int)shift) & uint.MaxValue;
+        long spin = ((int)spinIndex << (int)shift) & uint.MaxValue;
         return new Rotation(cosTilt[(int)tilt], sinTilt[(int)tilt], cosSpin[(int)spin], sinSpin[(int)spin]);
     }
 }
